@@ -1,0 +1,817 @@
+using TormeLia.SimConnectDefinitions;
+using System.Collections.Generic;
+
+namespace TormeLia.ELDADEX
+{
+	public partial class Eldadex737NGXEventList
+	{
+		/// <summary>
+		/// Base that every entry below adds its offset to. 0x00011000 is 69632 decimal, so the
+		/// offset 755 on the next line gives event id 70387. Field initializers run before the
+		/// constructor body, so this value is in place when the list is built.
+		/// </summary>
+		public int THIRD_PARTY_EVENT_ID_MIN = 0x00011000; //according to ELDADEX's SDK, the id of the first event
+
+		/// <summary>
+		/// Filled once by the constructor and never sorted here. Entries go in alphabetical order
+		/// of event name, not in id order, so a lookup by id has to search the list rather than
+		/// index it.
+		/// </summary>
+		public List<FlightSimEvent> simEvents = new List<FlightSimEvent>();
+		/// <summary>
+		/// Every entry uses the same group string "ELDADEX_737NGX" and an id equal to the base plus a
+		/// fixed offset. Each sum is evaluated and passed as an int while the constructor runs.
+		/// Changing THIRD_PARTY_EVENT_ID_MIN on an existing instance therefore leaves the ids
+		/// already stored in simEvents unchanged.
+		/// </summary>
+		public Eldadex737NGXEventList() {
+			// The captain audio control panel uses offsets 734 to 755, except for the HF2 and VHF3
+			// entries, which sit at 877 to 880.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 755, "EVT_ACP_CAPT_ALT_NORM_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 754, "EVT_ACP_CAPT_FILTER_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 753, "EVT_ACP_CAPT_MASK_BOOM_SWITCH"));
+			// Captain mic selectors run VHF1 734, VHF2 735, FLT 736, SVC 737, PA 738. The first
+			// officer's same keys sit 116 higher, at 850 to 854.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 736, "EVT_ACP_CAPT_MIC_FLT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 878, "EVT_ACP_CAPT_MIC_HF1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 879, "EVT_ACP_CAPT_MIC_HF2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 738, "EVT_ACP_CAPT_MIC_PA"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 737, "EVT_ACP_CAPT_MIC_SVC"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 734, "EVT_ACP_CAPT_MIC_VHF1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 735, "EVT_ACP_CAPT_MIC_VHF2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 877, "EVT_ACP_CAPT_MIC_VHF3"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 748, "EVT_ACP_CAPT_REC_ADF1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 749, "EVT_ACP_CAPT_REC_ADF2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 743, "EVT_ACP_CAPT_REC_FLT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 742, "EVT_ACP_CAPT_REC_HF1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 880, "EVT_ACP_CAPT_REC_HF2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 750, "EVT_ACP_CAPT_REC_MKR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 746, "EVT_ACP_CAPT_REC_NAV1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 747, "EVT_ACP_CAPT_REC_NAV2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 745, "EVT_ACP_CAPT_REC_PA"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 751, "EVT_ACP_CAPT_REC_SPKR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 744, "EVT_ACP_CAPT_REC_SVC"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 739, "EVT_ACP_CAPT_REC_VHF1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 740, "EVT_ACP_CAPT_REC_VHF2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 741, "EVT_ACP_CAPT_REC_VHF3"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 752, "EVT_ACP_CAPT_RT_IC_SWITCH"));
+			// First officer audio panel entries mirror the captain's at offset + 116. For example,
+			// ALT_NORM is 755 for the captain and 871 here. The HF and VHF3 keys break this rule
+			// and sit at 881 to 884.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 871, "EVT_ACP_FO_ALT_NORM_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 870, "EVT_ACP_FO_FILTER_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 869, "EVT_ACP_FO_MASK_BOOM_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 852, "EVT_ACP_FO_MIC_FLT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 882, "EVT_ACP_FO_MIC_HF1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 883, "EVT_ACP_FO_MIC_HF2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 854, "EVT_ACP_FO_MIC_PA"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 853, "EVT_ACP_FO_MIC_SVC"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 850, "EVT_ACP_FO_MIC_VHF1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 851, "EVT_ACP_FO_MIC_VHF2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 881, "EVT_ACP_FO_MIC_VHF3"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 864, "EVT_ACP_FO_REC_ADF1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 865, "EVT_ACP_FO_REC_ADF2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 859, "EVT_ACP_FO_REC_FLT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 858, "EVT_ACP_FO_REC_HF1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 884, "EVT_ACP_FO_REC_HF2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 866, "EVT_ACP_FO_REC_MKR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 862, "EVT_ACP_FO_REC_NAV1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 863, "EVT_ACP_FO_REC_NAV2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 861, "EVT_ACP_FO_REC_PA"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 867, "EVT_ACP_FO_REC_SPKR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 860, "EVT_ACP_FO_REC_SVC"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 855, "EVT_ACP_FO_REC_VHF1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 856, "EVT_ACP_FO_REC_VHF2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 857, "EVT_ACP_FO_REC_VHF3"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 868, "EVT_ACP_FO_RT_IC_SWITCH"));
+			// First officer volume controls sit in a separate block at 1862 to 1866. They are
+			// ordered NAV1, NAV2, ADF1, ADF2, MKR, which differs from the alphabetical order of
+			// the lines.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 1864, "EVT_ACP_FO_VOL_ADF1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 1865, "EVT_ACP_FO_VOL_ADF2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 1866, "EVT_ACP_FO_VOL_MKR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 1862, "EVT_ACP_FO_VOL_NAV1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 1863, "EVT_ACP_FO_VOL_NAV2"));
+			// The observer panel does not follow the captain/first officer offset. Most of its
+			// entries sit at 276 to 297, while PA, VHF3 and HF entries are at 873 to 876.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 279, "EVT_ACP_OBS_ALT_NORM_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 278, "EVT_ACP_OBS_FILTER_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 277, "EVT_ACP_OBS_MASK_BOOM_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 296, "EVT_ACP_OBS_MIC_FLT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 294, "EVT_ACP_OBS_MIC_HF1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 295, "EVT_ACP_OBS_MIC_HF2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 873, "EVT_ACP_OBS_MIC_PA"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 297, "EVT_ACP_OBS_MIC_SVC"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 291, "EVT_ACP_OBS_MIC_VHF1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 292, "EVT_ACP_OBS_MIC_VHF2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 293, "EVT_ACP_OBS_MIC_VHF3"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 282, "EVT_ACP_OBS_REC_ADF1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 283, "EVT_ACP_OBS_REC_ADF2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 288, "EVT_ACP_OBS_REC_FLT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 875, "EVT_ACP_OBS_REC_HF1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 876, "EVT_ACP_OBS_REC_HF2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 284, "EVT_ACP_OBS_REC_MKR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 280, "EVT_ACP_OBS_REC_NAV1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 281, "EVT_ACP_OBS_REC_NAV2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 290, "EVT_ACP_OBS_REC_PA"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 285, "EVT_ACP_OBS_REC_SPKR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 289, "EVT_ACP_OBS_REC_SVC"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 286, "EVT_ACP_OBS_REC_VHF1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 287, "EVT_ACP_OBS_REC_VHF2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 874, "EVT_ACP_OBS_REC_VHF3"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 276, "EVT_ACP_OBS_RT_IC_SWITCH"));
+			// Observer volume controls mirror the first officer block, shifted down by 582: 1280
+			// to 1284 here against 1862 to 1866.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 1282, "EVT_ACP_OBS_VOL_ADF1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 1283, "EVT_ACP_OBS_VOL_ADF2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 1284, "EVT_ACP_OBS_VOL_MKR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 1280, "EVT_ACP_OBS_VOL_NAV1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 1281, "EVT_ACP_OBS_VOL_NAV2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 822, "EVT_ADF_INNER_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 823, "EVT_ADF_MIDDLE_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 818, "EVT_ADF_MODE_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 824, "EVT_ADF_OUTER_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 820, "EVT_ADF_TONE_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 827, "EVT_ADF_TRANSFER_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 766, "EVT_CARGO_FIRE_ARM_SWITCH_AFT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 764, "EVT_CARGO_FIRE_ARM_SWITCH_FWD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 761, "EVT_CARGO_FIRE_DET_SEL_SWITCH_AFT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 760, "EVT_CARGO_FIRE_DET_SEL_SWITCH_FWD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 768, "EVT_CARGO_FIRE_DISC_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 767, "EVT_CARGO_FIRE_DISC_SWITCH_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 769, "EVT_CARGO_FIRE_TEST_SWITCH"));
+			// Left CDU keys occupy offsets 534 to 605. Line select keys L1 to L6 are 534 to 539,
+			// R1 to R6 are 540 to 545, digits 1 to 9 are 561 to 569 with 0 at 571, and letters A
+			// to Z are 573 to 598.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 571, "EVT_CDU_L_0"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 561, "EVT_CDU_L_1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 562, "EVT_CDU_L_2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 563, "EVT_CDU_L_3"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 564, "EVT_CDU_L_4"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 565, "EVT_CDU_L_5"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 566, "EVT_CDU_L_6"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 567, "EVT_CDU_L_7"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 568, "EVT_CDU_L_8"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 569, "EVT_CDU_L_9"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 573, "EVT_CDU_L_A"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 574, "EVT_CDU_L_B"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 605, "EVT_CDU_L_BRITENESS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 575, "EVT_CDU_L_C"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 548, "EVT_CDU_L_CLB"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 602, "EVT_CDU_L_CLR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 549, "EVT_CDU_L_CRZ"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 576, "EVT_CDU_L_D"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 600, "EVT_CDU_L_DEL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 553, "EVT_CDU_L_DEP_ARR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 550, "EVT_CDU_L_DES"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 570, "EVT_CDU_L_DOT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 577, "EVT_CDU_L_E"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 556, "EVT_CDU_L_EXEC"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 578, "EVT_CDU_L_F"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 558, "EVT_CDU_L_FIX"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 579, "EVT_CDU_L_G"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 580, "EVT_CDU_L_H"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 554, "EVT_CDU_L_HOLD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 581, "EVT_CDU_L_I"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 546, "EVT_CDU_L_INIT_REF"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 582, "EVT_CDU_L_J"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 583, "EVT_CDU_L_K"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 584, "EVT_CDU_L_L"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 534, "EVT_CDU_L_L1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 535, "EVT_CDU_L_L2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 536, "EVT_CDU_L_L3"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 537, "EVT_CDU_L_L4"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 538, "EVT_CDU_L_L5"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 539, "EVT_CDU_L_L6"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 552, "EVT_CDU_L_LEGS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 585, "EVT_CDU_L_M"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 551, "EVT_CDU_L_MENU"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 586, "EVT_CDU_L_N"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 557, "EVT_CDU_L_N1_LIMIT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 560, "EVT_CDU_L_NEXT_PAGE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 587, "EVT_CDU_L_O"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 588, "EVT_CDU_L_P"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 572, "EVT_CDU_L_PLUS_MINUS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 559, "EVT_CDU_L_PREV_PAGE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 555, "EVT_CDU_L_PROG"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 589, "EVT_CDU_L_Q"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 590, "EVT_CDU_L_R"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 540, "EVT_CDU_L_R1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 541, "EVT_CDU_L_R2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 542, "EVT_CDU_L_R3"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 543, "EVT_CDU_L_R4"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 544, "EVT_CDU_L_R5"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 545, "EVT_CDU_L_R6"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 547, "EVT_CDU_L_RTE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 591, "EVT_CDU_L_S"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 601, "EVT_CDU_L_SLASH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 599, "EVT_CDU_L_SPACE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 592, "EVT_CDU_L_T"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 593, "EVT_CDU_L_U"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 594, "EVT_CDU_L_V"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 595, "EVT_CDU_L_W"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 596, "EVT_CDU_L_X"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 597, "EVT_CDU_L_Y"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 598, "EVT_CDU_L_Z"));
+			// Right CDU keys repeat the left CDU layout at offset + 72. For example, L_L1 is 534
+			// and R_L1 is 606; BRITENESS is 605 on the left and 677 here.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 643, "EVT_CDU_R_0"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 633, "EVT_CDU_R_1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 634, "EVT_CDU_R_2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 635, "EVT_CDU_R_3"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 636, "EVT_CDU_R_4"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 637, "EVT_CDU_R_5"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 638, "EVT_CDU_R_6"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 639, "EVT_CDU_R_7"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 640, "EVT_CDU_R_8"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 641, "EVT_CDU_R_9"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 645, "EVT_CDU_R_A"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 646, "EVT_CDU_R_B"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 677, "EVT_CDU_R_BRITENESS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 647, "EVT_CDU_R_C"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 620, "EVT_CDU_R_CLB"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 674, "EVT_CDU_R_CLR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 621, "EVT_CDU_R_CRZ"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 648, "EVT_CDU_R_D"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 672, "EVT_CDU_R_DEL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 625, "EVT_CDU_R_DEP_ARR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 622, "EVT_CDU_R_DES"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 642, "EVT_CDU_R_DOT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 649, "EVT_CDU_R_E"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 628, "EVT_CDU_R_EXEC"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 650, "EVT_CDU_R_F"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 630, "EVT_CDU_R_FIX"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 651, "EVT_CDU_R_G"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 652, "EVT_CDU_R_H"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 626, "EVT_CDU_R_HOLD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 653, "EVT_CDU_R_I"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 618, "EVT_CDU_R_INIT_REF"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 654, "EVT_CDU_R_J"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 655, "EVT_CDU_R_K"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 656, "EVT_CDU_R_L"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 606, "EVT_CDU_R_L1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 607, "EVT_CDU_R_L2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 608, "EVT_CDU_R_L3"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 609, "EVT_CDU_R_L4"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 610, "EVT_CDU_R_L5"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 611, "EVT_CDU_R_L6"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 624, "EVT_CDU_R_LEGS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 657, "EVT_CDU_R_M"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 623, "EVT_CDU_R_MENU"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 658, "EVT_CDU_R_N"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 629, "EVT_CDU_R_N1_LIMIT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 632, "EVT_CDU_R_NEXT_PAGE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 659, "EVT_CDU_R_O"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 660, "EVT_CDU_R_P"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 644, "EVT_CDU_R_PLUS_MINUS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 631, "EVT_CDU_R_PREV_PAGE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 627, "EVT_CDU_R_PROG"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 661, "EVT_CDU_R_Q"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 662, "EVT_CDU_R_R"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 612, "EVT_CDU_R_R1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 613, "EVT_CDU_R_R2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 614, "EVT_CDU_R_R3"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 615, "EVT_CDU_R_R4"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 616, "EVT_CDU_R_R5"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 617, "EVT_CDU_R_R6"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 619, "EVT_CDU_R_RTE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 663, "EVT_CDU_R_S"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 673, "EVT_CDU_R_SLASH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 671, "EVT_CDU_R_SPACE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 664, "EVT_CDU_R_T"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 665, "EVT_CDU_R_U"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 666, "EVT_CDU_R_V"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 667, "EVT_CDU_R_W"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 668, "EVT_CDU_R_X"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 669, "EVT_CDU_R_Y"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 670, "EVT_CDU_R_Z"));
+			// The left chronometer uses 314 to 321. The right chronometer repeats it at offset +
+			// 209, so CHR is 314 on the left and 523 on the right.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 314, "EVT_CHRONO_L_CHR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 321, "EVT_CHRONO_L_ET"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 318, "EVT_CHRONO_L_MINUS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 317, "EVT_CHRONO_L_PLUS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 320, "EVT_CHRONO_L_RESET"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 316, "EVT_CHRONO_L_SET"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 315, "EVT_CHRONO_L_TIME_DATE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 523, "EVT_CHRONO_R_CHR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 530, "EVT_CHRONO_R_ET"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 527, "EVT_CHRONO_R_MINUS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 526, "EVT_CHRONO_R_PLUS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 529, "EVT_CHRONO_R_RESET"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 525, "EVT_CHRONO_R_SET"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 524, "EVT_CHRONO_R_TIME_DATE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 890, "EVT_CLOCK_L"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 893, "EVT_CLOCK_R"));
+			// Offsets from 14000 to 14016 form a separate block well above the panel controls. It
+			// holds cockpit light, landing light, turnoff light and door events.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14004, "EVT_COCKPIT_LIGHTS_OFF"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14003, "EVT_COCKPIT_LIGHTS_ON"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14002, "EVT_COCKPIT_LIGHTS_TOGGLE"));
+			// Each COM panel keeps its own group of ids. The selector, test and transfer entries
+			// sit in 721 to 727, 837 to 843 or 946 to 952, while the HF, VHF, AM and panel-off
+			// switches sit in 903 to 964.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 912, "EVT_COM1_AM_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 724, "EVT_COM1_HF_SENSOR_KNOB"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 910, "EVT_COM1_HF1_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 914, "EVT_COM1_HF2_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 727, "EVT_COM1_INNER_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 726, "EVT_COM1_OUTER_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 903, "EVT_COM1_PNL_OFF_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 725, "EVT_COM1_TEST_SWICTH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 721, "EVT_COM1_TRANSFER_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 904, "EVT_COM1_VHF1_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 906, "EVT_COM1_VHF2_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 908, "EVT_COM1_VHF3_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 933, "EVT_COM2_AM_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 840, "EVT_COM2_HF_SENSOR_KNOB"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 931, "EVT_COM2_HF1_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 935, "EVT_COM2_HF2_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 843, "EVT_COM2_INNER_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 842, "EVT_COM2_OUTER_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 924, "EVT_COM2_PNL_OFF_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 841, "EVT_COM2_TEST_SWICTH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 837, "EVT_COM2_TRANSFER_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 925, "EVT_COM2_VHF1_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 927, "EVT_COM2_VHF2_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 929, "EVT_COM2_VHF3_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 962, "EVT_COM3_AM_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 949, "EVT_COM3_HF_SENSOR_KNOB"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 960, "EVT_COM3_HF1_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 964, "EVT_COM3_HF2_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 952, "EVT_COM3_INNER_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 951, "EVT_COM3_OUTER_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 953, "EVT_COM3_PNL_OFF_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 950, "EVT_COM3_TEST_SWICTH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 946, "EVT_COM3_TRANSFER_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 954, "EVT_COM3_VHF1_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 956, "EVT_COM3_VHF2_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 958, "EVT_COM3_VHF3_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 682, "EVT_CONTROL_STAND_AT1_DISENGAGE_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 685, "EVT_CONTROL_STAND_AT2_DISENGAGE_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 688, "EVT_CONTROL_STAND_ENG1_START_LEVER"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 689, "EVT_CONTROL_STAND_ENG2_START_LEVER"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 714, "EVT_CONTROL_STAND_FLAPS_LEVER"));
+			// Flap detent events take the lever's offset times ten plus a detent index: 714 * 10 +
+			// 1 = 7141 for detent 0, up to 7149 for detent 40. The index follows detent order 0,
+			// 1, 2, 5, 10, 15, 25, 30, 40, so the alphabetical line order lists them out of
+			// sequence.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 7141, "EVT_CONTROL_STAND_FLAPS_LEVER_0"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 7142, "EVT_CONTROL_STAND_FLAPS_LEVER_1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 7145, "EVT_CONTROL_STAND_FLAPS_LEVER_10"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 7146, "EVT_CONTROL_STAND_FLAPS_LEVER_15"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 7143, "EVT_CONTROL_STAND_FLAPS_LEVER_2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 7147, "EVT_CONTROL_STAND_FLAPS_LEVER_25"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 7148, "EVT_CONTROL_STAND_FLAPS_LEVER_30"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 7149, "EVT_CONTROL_STAND_FLAPS_LEVER_40"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 7144, "EVT_CONTROL_STAND_FLAPS_LEVER_5"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 683, "EVT_CONTROL_STAND_FWD_THRUST1_LEVER"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 686, "EVT_CONTROL_STAND_FWD_THRUST2_LEVER"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 713, "EVT_CONTROL_STAND_HORN_CUTOUT_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 693, "EVT_CONTROL_STAND_PARK_BRAKE_LEVER"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 680, "EVT_CONTROL_STAND_REV_THRUST1_LEVER"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 681, "EVT_CONTROL_STAND_REV_THRUST2_LEVER"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 679, "EVT_CONTROL_STAND_SPEED_BRAKE_LEVER"));
+			// Speed brake positions follow the same times-ten scheme: 679 * 10 + n gives DOWN
+			// 6791, ARM 6792, 50PCT 6793, FLT_DET 6794 and UP 6795.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 6793, "EVT_CONTROL_STAND_SPEED_BRAKE_LEVER_50PCT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 6792, "EVT_CONTROL_STAND_SPEED_BRAKE_LEVER_ARM"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 6791, "EVT_CONTROL_STAND_SPEED_BRAKE_LEVER_DOWN"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 6794, "EVT_CONTROL_STAND_SPEED_BRAKE_LEVER_FLT_DET"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 6795, "EVT_CONTROL_STAND_SPEED_BRAKE_LEVER_UP"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 711, "EVT_CONTROL_STAND_STABTRIM_AP_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 712, "EVT_CONTROL_STAND_STABTRIM_AP_SWITCH_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 709, "EVT_CONTROL_STAND_STABTRIM_ELEC_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 710, "EVT_CONTROL_STAND_STABTRIM_ELEC_SWITCH_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 684, "EVT_CONTROL_STAND_TOGA1_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 687, "EVT_CONTROL_STAND_TOGA2_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 678, "EVT_CONTROL_STAND_TRIM_WHEEL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14007, "EVT_DOOR_AFT_L"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14008, "EVT_DOOR_AFT_R"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14016, "EVT_DOOR_AIRSTAIR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14014, "EVT_DOOR_CARGO_AFT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14013, "EVT_DOOR_CARGO_FWD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14015, "EVT_DOOR_EQUIPMENT_HATCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14005, "EVT_DOOR_FWD_L"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14006, "EVT_DOOR_FWD_R"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14009, "EVT_DOOR_OVERWING_EXIT_L"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14010, "EVT_DOOR_OVERWING_EXIT_R"));
+			// The captain and first officer display select panels do not share a fixed offset.
+			// AP_RESET is 339 for the captain and 445 for the first officer, while AT_RESET is 340
+			// and 444.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 339, "EVT_DSP_CPT_AP_RESET_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 340, "EVT_DSP_CPT_AT_RESET_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 327, "EVT_DSP_CPT_BELOW_GS_INHIBIT_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 342, "EVT_DSP_CPT_DISENGAGE_TEST_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 341, "EVT_DSP_CPT_FMC_RESET_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 336, "EVT_DSP_CPT_LOWER_DU_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 335, "EVT_DSP_CPT_MAIN_DU_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 346, "EVT_DSP_CPT_MASTER_LIGHTS_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 445, "EVT_DSP_FO_AP_RESET_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 444, "EVT_DSP_FO_AT_RESET_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 446, "EVT_DSP_FO_BELOW_GS_INHIBIT_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 442, "EVT_DSP_FO_DISENGAGE_TEST_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 443, "EVT_DSP_FO_FMC_RESET_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 441, "EVT_DSP_FO_LOWER_DU_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 440, "EVT_DSP_FO_MAIN_DU_SELECTOR"));
+			// Captain EFIS controls occupy 355 to 375. The first officer's same controls sit at
+			// offset + 56, so MINIMUMS is 355 here and 411 there.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 372, "EVT_EFIS_CPT_ARPT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 365, "EVT_EFIS_CPT_BARO"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 366, "EVT_EFIS_CPT_BARO_IN_HPA"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 367, "EVT_EFIS_CPT_BARO_STD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 373, "EVT_EFIS_CPT_DATA"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 363, "EVT_EFIS_CPT_FPV"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 355, "EVT_EFIS_CPT_MINIMUMS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 356, "EVT_EFIS_CPT_MINIMUMS_RADIO_BARO"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 357, "EVT_EFIS_CPT_MINIMUMS_RST"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 359, "EVT_EFIS_CPT_MODE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 360, "EVT_EFIS_CPT_MODE_CTR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 364, "EVT_EFIS_CPT_MTRS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 374, "EVT_EFIS_CPT_POS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 361, "EVT_EFIS_CPT_RANGE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 362, "EVT_EFIS_CPT_RANGE_TFC"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 370, "EVT_EFIS_CPT_STA"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 375, "EVT_EFIS_CPT_TERR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 358, "EVT_EFIS_CPT_VOR_ADF_SELECTOR_L"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 368, "EVT_EFIS_CPT_VOR_ADF_SELECTOR_R"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 371, "EVT_EFIS_CPT_WPT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 369, "EVT_EFIS_CPT_WXR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 428, "EVT_EFIS_FO_ARPT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 421, "EVT_EFIS_FO_BARO"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 422, "EVT_EFIS_FO_BARO_IN_HPA"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 423, "EVT_EFIS_FO_BARO_STD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 429, "EVT_EFIS_FO_DATA"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 419, "EVT_EFIS_FO_FPV"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 411, "EVT_EFIS_FO_MINIMUMS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 412, "EVT_EFIS_FO_MINIMUMS_RADIO_BARO"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 413, "EVT_EFIS_FO_MINIMUMS_RST"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 415, "EVT_EFIS_FO_MODE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 416, "EVT_EFIS_FO_MODE_CTR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 420, "EVT_EFIS_FO_MTRS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 430, "EVT_EFIS_FO_POS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 417, "EVT_EFIS_FO_RANGE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 418, "EVT_EFIS_FO_RANGE_TFC"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 426, "EVT_EFIS_FO_STA"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 431, "EVT_EFIS_FO_TERR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 414, "EVT_EFIS_FO_VOR_ADF_SELECTOR_L"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 424, "EVT_EFIS_FO_VOR_ADF_SELECTOR_R"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 427, "EVT_EFIS_FO_WPT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 425, "EVT_EFIS_FO_WXR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 810, "EVT_FCTL_AILERON_TRIM"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 811, "EVT_FCTL_RUDDER_TRIM"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 704, "EVT_FIRE_BELL_CUTOUT_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 696, "EVT_FIRE_DETECTION_TEST_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 715, "EVT_FIRE_EXTINGUISHER_TEST_SWITCH"));
+			// Each bottom fire handle uses the top handle's offset times ten plus one: 698 * 10 +
+			// 1 = 6981. The engine handles follow the same rule, giving 6971 and 6991.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 6981, "EVT_FIRE_HANDLE_APU_BOTTOM"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 698, "EVT_FIRE_HANDLE_APU_TOP"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 6971, "EVT_FIRE_HANDLE_ENGINE_1_BOTTOM"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 697, "EVT_FIRE_HANDLE_ENGINE_1_TOP"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 6991, "EVT_FIRE_HANDLE_ENGINE_2_BOTTOM"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 699, "EVT_FIRE_HANDLE_ENGINE_2_TOP"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 694, "EVT_FIRE_OVHT_DET_SWITCH_1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 705, "EVT_FIRE_OVHT_DET_SWITCH_2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 977, "EVT_FIRE_UNLOCK_SWITCH_APU"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 976, "EVT_FIRE_UNLOCK_SWITCH_ENGINE_1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 978, "EVT_FIRE_UNLOCK_SWITCH_ENGINE_2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 347, "EVT_FIRE_WARN_LIGHT_LEFT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 439, "EVT_FIRE_WARN_LIGHT_RIGHT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 834, "EVT_FLT_DK_DOOR_KNOB"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 455, "EVT_GEAR_LEVER"));
+			// Gear lever positions extend the lever's offset 455 by the times-ten scheme, giving
+			// 4551 and 4552.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 4551, "EVT_GEAR_LEVER_OFF"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 4552, "EVT_GEAR_LEVER_UNLOCK"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 502, "EVT_GPWS_FLAP_INHIBIT_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 501, "EVT_GPWS_FLAP_INHIBIT_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 504, "EVT_GPWS_GEAR_INHIBIT_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 503, "EVT_GPWS_GEAR_INHIBIT_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 500, "EVT_GPWS_SYS_TEST_BTN"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 506, "EVT_GPWS_TERR_INHIBIT_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 505, "EVT_GPWS_TERR_INHIBIT_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 522, "EVT_HGS_FAIL_SWITCH"));
+			// The HUD keypad numbers digits 1 to 9 as 778 to 786, with 0 after them at 788 rather
+			// than before 778.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 788, "EVT_HUD_0"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 778, "EVT_HUD_1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 779, "EVT_HUD_2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 780, "EVT_HUD_3"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 781, "EVT_HUD_4"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 782, "EVT_HUD_5"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 783, "EVT_HUD_6"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 784, "EVT_HUD_7"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 785, "EVT_HUD_8"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 786, "EVT_HUD_9"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 981, "EVT_HUD_AUTO_MAN"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 980, "EVT_HUD_BRIGTHNESS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 776, "EVT_HUD_BRT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 775, "EVT_HUD_CLR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 777, "EVT_HUD_DIM"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 787, "EVT_HUD_ENTER"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 773, "EVT_HUD_GS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 770, "EVT_HUD_MODE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 772, "EVT_HUD_RWY"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 771, "EVT_HUD_STB"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 979, "EVT_HUD_STOW"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 789, "EVT_HUD_TEST"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 255, "EVT_IRU_MSU_LEFT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 256, "EVT_IRU_MSU_RIGHT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 229, "EVT_ISDU_DSPL_SEL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 230, "EVT_ISDU_DSPL_SEL_BRT"));
+			// ISDU keypad digits 1 to 9 are 232 to 240, and 0 is 243.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 243, "EVT_ISDU_KBD_0"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 232, "EVT_ISDU_KBD_1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 233, "EVT_ISDU_KBD_2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 234, "EVT_ISDU_KBD_3"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 235, "EVT_ISDU_KBD_4"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 236, "EVT_ISDU_KBD_5"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 237, "EVT_ISDU_KBD_6"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 238, "EVT_ISDU_KBD_7"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 239, "EVT_ISDU_KBD_8"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 240, "EVT_ISDU_KBD_9"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 244, "EVT_ISDU_KBD_CLR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 241, "EVT_ISDU_KBD_ENT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 231, "EVT_ISDU_SYS_DSPL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 987, "EVT_ISFD_APP"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 990, "EVT_ISFD_ATT_RST"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 991, "EVT_ISFD_BARO"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 993, "EVT_ISFD_BARO_PUSH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 986, "EVT_ISFD_HP_IN"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 989, "EVT_ISFD_MINUS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 988, "EVT_ISFD_PLUS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14000, "EVT_LDG_LIGHTS_TOGGLE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 338, "EVT_LWRMAIN_CAPT_AFDS_BRT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 337, "EVT_LWRMAIN_CAPT_BACKGROUND_BRT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 330, "EVT_LWRMAIN_CAPT_INBD_DU_BRT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 331, "EVT_LWRMAIN_CAPT_INBD_DU_INNER_BRT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 332, "EVT_LWRMAIN_CAPT_LOWER_DU_BRT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 333, "EVT_LWRMAIN_CAPT_LOWER_DU_INNER_BRT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 328, "EVT_LWRMAIN_CAPT_MAIN_PANEL_BRT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 329, "EVT_LWRMAIN_CAPT_OUTBD_DU_BRT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 334, "EVT_LWRMAIN_CAPT_UPPER_DU_BRT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 507, "EVT_LWRMAIN_FO_INBD_DU_BRT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 508, "EVT_LWRMAIN_FO_INBD_DU_INNER_BRT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 510, "EVT_LWRMAIN_FO_MAIN_PANEL_BRT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 509, "EVT_LWRMAIN_FO_OUTBD_DU_BRT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 348, "EVT_MASTER_CAUTION_LIGHT_LEFT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 438, "EVT_MASTER_CAUTION_LIGHT_RIGHT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 394, "EVT_MCP_ALT_HOLD_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 885, "EVT_MCP_ALT_INTV_SWITCH"));
+			// The MCP and pressurization "_SET" entries occupy 14500 to 14508. They sit apart from
+			// the knob and switch offsets of the same controls.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14505, "EVT_MCP_ALT_SET"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 400, "EVT_MCP_ALTITUDE_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 393, "EVT_MCP_APP_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 380, "EVT_MCP_AT_ARM_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 389, "EVT_MCP_BANK_ANGLE_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 402, "EVT_MCP_CMD_A_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 403, "EVT_MCP_CMD_B_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 383, "EVT_MCP_CO_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 376, "EVT_MCP_COURSE_SELECTOR_L"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 409, "EVT_MCP_COURSE_SELECTOR_R"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14500, "EVT_MCP_CRS_L_SET"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14501, "EVT_MCP_CRS_R_SET"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 404, "EVT_MCP_CWS_A_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 405, "EVT_MCP_CWS_B_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 406, "EVT_MCP_DISENGAGE_BAR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 378, "EVT_MCP_FD_SWITCH_L"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 407, "EVT_MCP_FD_SWITCH_R"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 392, "EVT_MCP_HDG_SEL_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14504, "EVT_MCP_HDG_SET"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 390, "EVT_MCP_HEADING_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14502, "EVT_MCP_IAS_SET"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 397, "EVT_MCP_LNAV_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 391, "EVT_MCP_LVL_CHG_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14503, "EVT_MCP_MACH_SET"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 381, "EVT_MCP_N1_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 387, "EVT_MCP_SPD_INTV_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 384, "EVT_MCP_SPEED_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 382, "EVT_MCP_SPEED_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 386, "EVT_MCP_VNAV_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 396, "EVT_MCP_VOR_LOC_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 401, "EVT_MCP_VS_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14506, "EVT_MCP_VS_SET"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 395, "EVT_MCP_VS_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 460, "EVT_MPM_AUTOBRAKE_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 468, "EVT_MPM_FUEL_FLOW_SWITCH"));
+			// This uses the times-ten scheme on the SYS button offset 462: 462 * 10 + 1 = 4621.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 4621, "EVT_MPM_MFD_C_R_BUTTON"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 463, "EVT_MPM_MFD_ENG_BUTTON"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 462, "EVT_MPM_MFD_SYS_BUTTON"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 467, "EVT_MPM_N1SET_CONTROL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 466, "EVT_MPM_N1SET_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 465, "EVT_MPM_SPEED_REFERENCE_CONTROL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 464, "EVT_MPM_SPEED_REFERENCE_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 732, "EVT_NAV1_INNER_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 733, "EVT_NAV1_OUTER_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 731, "EVT_NAV1_TEST_SWICTH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 729, "EVT_NAV1_TRANSFER_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 849, "EVT_NAV2_INNER_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 848, "EVT_NAV2_OUTER_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 847, "EVT_NAV2_TEST_SWICTH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 845, "EVT_NAV2_TRANSFER_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 325, "EVT_NOSE_WHEEL_STEERING_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 326, "EVT_NOSE_WHEEL_STEERING_SWITCH_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 307, "EVT_OH_AIRCOND_TEMP_SELECTOR_AFT_800"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 192, "EVT_OH_AIRCOND_TEMP_SELECTOR_CABIN"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 191, "EVT_OH_AIRCOND_TEMP_SELECTOR_CONT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 305, "EVT_OH_AIRCOND_TEMP_SELECTOR_CONT_800"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 306, "EVT_OH_AIRCOND_TEMP_SELECTOR_FWD_800"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 187, "EVT_OH_AIRCOND_TEMP_SOURCE_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 313, "EVT_OH_AIRCOND_TEMP_SOURCE_SELECTOR_800"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 311, "EVT_OH_AIRCOND_TRIM_AIR_SWITCH_800"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 74, "EVT_OH_ALT_FLAPS_MASTER_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 73, "EVT_OH_ALT_FLAPS_MASTER_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 75, "EVT_OH_ALT_FLAPS_POS_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 105, "EVT_OH_ATTND_CALL_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 211, "EVT_OH_BLEED_APU_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 210, "EVT_OH_BLEED_ENG_1_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 212, "EVT_OH_BLEED_ENG_2_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 202, "EVT_OH_BLEED_ISOLATION_VALVE_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 199, "EVT_OH_BLEED_OVHT_TEST_BUTTON"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 200, "EVT_OH_BLEED_PACK_L_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 201, "EVT_OH_BLEED_PACK_R_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 872, "EVT_OH_BLEED_RECIRC_FAN_L_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 196, "EVT_OH_BLEED_RECIRC_FAN_R_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 209, "EVT_OH_BLEED_TRIP_RESET_BUTTON"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 183, "EVT_OH_CAB_ALT_HORN_CUTOUT_BUTTON"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 94, "EVT_OH_CB_LIGHT_CONTROL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 180, "EVT_OH_CVR_ERASE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 178, "EVT_OH_CVR_TEST"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 258, "EVT_OH_DOME_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 97, "EVT_OH_EC_EXHAUST_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 96, "EVT_OH_EC_SUPPLY_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 267, "EVT_OH_EEC_L_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 268, "EVT_OH_EEC_L_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 270, "EVT_OH_EEC_R_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 271, "EVT_OH_EEC_R_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 6920, "EVT_OH_EFIS_HDG_REF_TOGGLE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 4, "EVT_OH_ELEC_AC_METER"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 28, "EVT_OH_ELEC_APU_GEN1_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 29, "EVT_OH_ELEC_APU_GEN2_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 2, "EVT_OH_ELEC_BATTERY_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 1, "EVT_OH_ELEC_BATTERY_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 19, "EVT_OH_ELEC_BUS_TRANSFER_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 18, "EVT_OH_ELEC_BUS_TRANSFER_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 5, "EVT_OH_ELEC_CAB_UTIL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 3, "EVT_OH_ELEC_DC_METER"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 13, "EVT_OH_ELEC_DISCONNECT_1_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 12, "EVT_OH_ELEC_DISCONNECT_1_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 15, "EVT_OH_ELEC_DISCONNECT_2_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14, "EVT_OH_ELEC_DISCONNECT_2_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 974, "EVT_OH_ELEC_GALLEY"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 27, "EVT_OH_ELEC_GEN1_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 30, "EVT_OH_ELEC_GEN2_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 17, "EVT_OH_ELEC_GRD_PWR_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 6, "EVT_OH_ELEC_IFE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 93, "EVT_OH_ELEC_MAINT_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 11, "EVT_OH_ELEC_STBY_PWR_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 10, "EVT_OH_ELEC_STBY_PWR_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 101, "EVT_OH_EMER_EXIT_LIGHT_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 100, "EVT_OH_EMER_EXIT_LIGHT_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 104, "EVT_OH_FASTEN_BELTS_LIGHT_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 79, "EVT_OH_FCTL_A_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 78, "EVT_OH_FCTL_A_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 81, "EVT_OH_FCTL_B_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 80, "EVT_OH_FCTL_B_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 299, "EVT_OH_FLTREC_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 298, "EVT_OH_FLTREC_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 49, "EVT_OH_FUEL_CROSSFEED"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 37, "EVT_OH_FUEL_PUMP_1_AFT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 38, "EVT_OH_FUEL_PUMP_1_FORWARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 40, "EVT_OH_FUEL_PUMP_2_AFT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 39, "EVT_OH_FUEL_PUMP_2_FORWARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 45, "EVT_OH_FUEL_PUMP_L_CENTER"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 46, "EVT_OH_FUEL_PUMP_R_CENTER"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 106, "EVT_OH_GRND_CALL_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 168, "EVT_OH_HYD_ELEC1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 167, "EVT_OH_HYD_ELEC2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 165, "EVT_OH_HYD_ENG1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 166, "EVT_OH_HYD_ENG2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 157, "EVT_OH_ICE_ENGINE_ANTIICE_1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 158, "EVT_OH_ICE_ENGINE_ANTIICE_2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 140, "EVT_OH_ICE_PROBE_HEAT_1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 141, "EVT_OH_ICE_PROBE_HEAT_2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 142, "EVT_OH_ICE_TAT_TEST"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 135, "EVT_OH_ICE_WINDOW_HEAT_1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 136, "EVT_OH_ICE_WINDOW_HEAT_2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 138, "EVT_OH_ICE_WINDOW_HEAT_3"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 139, "EVT_OH_ICE_WINDOW_HEAT_4"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 137, "EVT_OH_ICE_WINDOW_HEAT_TEST"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 156, "EVT_OH_ICE_WING_ANTIICE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 110, "EVT_OH_LAND_LIGHTS_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 224, "EVT_OH_LE_DEVICES_TEST_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 124, "EVT_OH_LIGHTS_ANT_COL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 118, "EVT_OH_LIGHTS_APU_START"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 982, "EVT_OH_LIGHTS_COMPASS"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 120, "EVT_OH_LIGHTS_IGN_SEL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 119, "EVT_OH_LIGHTS_L_ENGINE_START"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 113, "EVT_OH_LIGHTS_L_FIXED"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 111, "EVT_OH_LIGHTS_L_RETRACT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 115, "EVT_OH_LIGHTS_L_TURNOFF"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 122, "EVT_OH_LIGHTS_LOGO"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 123, "EVT_OH_LIGHTS_POS_STROBE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 121, "EVT_OH_LIGHTS_R_ENGINE_START"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 114, "EVT_OH_LIGHTS_R_FIXED"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 112, "EVT_OH_LIGHTS_R_RETRACT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 116, "EVT_OH_LIGHTS_R_TURNOFF"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 117, "EVT_OH_LIGHTS_TAXI"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 126, "EVT_OH_LIGHTS_WHEEL_WELL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 125, "EVT_OH_LIGHTS_WING"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 59, "EVT_OH_NAVDSP_CONTROL_PANEL_SEL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 58, "EVT_OH_NAVDSP_DISPLAYS_SOURCE_SEL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 60, "EVT_OH_NAVDSP_FMC_SEL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 61, "EVT_OH_NAVDSP_IRS_SEL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 62, "EVT_OH_NAVDSP_VHF_NAV_SEL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 103, "EVT_OH_NO_SMOKING_LIGHT_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 265, "EVT_OH_OXY_PASS_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 264, "EVT_OH_OXY_PASS_SWITCH"));
+			// The oxygen red buttons and the right test/reset switch extend the left test/reset
+			// offset 983 to 9831, 9832 and 9833. The left test/reset switch itself keeps 983.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 9831, "EVT_OH_OXY_RED_BUTTON_L"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 9833, "EVT_OH_OXY_RED_BUTTON_R"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 983, "EVT_OH_OXY_TEST_RESET_SWITCH_L"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 9832, "EVT_OH_OXY_TEST_RESET_SWITCH_R"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 95, "EVT_OH_PANEL_LIGHT_CONTROL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 218, "EVT_OH_PRESS_FLT_ALT_KNOB"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14507, "EVT_OH_PRESS_FLT_ALT_SET"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 220, "EVT_OH_PRESS_LAND_ALT_KNOB"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14508, "EVT_OH_PRESS_LAND_ALT_SET"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 223, "EVT_OH_PRESS_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 222, "EVT_OH_PRESS_VALVE_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 257, "EVT_OH_SERVICE_INTERPHONE_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 66, "EVT_OH_SPOILER_A_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 65, "EVT_OH_SPOILER_A_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 68, "EVT_OH_SPOILER_B_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 67, "EVT_OH_SPOILER_B_SWITCH"));
+			// The trim air toggle and the wing-body overheat test use a separate block at 15200
+			// and 15201.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 15200, "EVT_OH_TRIM_AIR_SWITCH_TOGGLE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 301, "EVT_OH_WARNING_TEST_MACH_IAS_1_PUSH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 302, "EVT_OH_WARNING_TEST_MACH_IAS_2_PUSH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 303, "EVT_OH_WARNING_TEST_STALL_1_PUSH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 304, "EVT_OH_WARNING_TEST_STALL_2_PUSH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 15201, "EVT_OH_WING_BODY_OVERHEAT_TEST_PUSH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 36, "EVT_OH_WIPER_LEFT_CONTROL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 109, "EVT_OH_WIPER_RIGHT_CONTROL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 63, "EVT_OH_YAW_DAMPER"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 756, "EVT_PED_FLOOD_CONTROL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 757, "EVT_PED_PANEL_CONTROL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 497, "EVT_RMI_LEFT_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 498, "EVT_RMI_RIGHT_SELECTOR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 937, "EVT_SELCAL_HF1_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 938, "EVT_SELCAL_HF2_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 812, "EVT_SELCAL_VHF1_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 813, "EVT_SELCAL_VHF2_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 814, "EVT_SELCAL_VHF3_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 831, "EVT_STAB_TRIM_OVRD_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 830, "EVT_STAB_TRIM_OVRD_SWITCH_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 474, "EVT_STANDBY_ADI_APPR_MODE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 476, "EVT_STANDBY_ADI_CAGE_KNOB"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 492, "EVT_STANDBY_ALT_BARO_KNOB"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 349, "EVT_SYSTEM_ANNUNCIATOR_PANEL_LEFT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 437, "EVT_SYSTEM_ANNUNCIATOR_PANEL_RIGHT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 803, "EVT_TCAS_ALTSOURCE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 806, "EVT_TCAS_IDENT"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 804, "EVT_TCAS_KNOB1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 805, "EVT_TCAS_KNOB2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 808, "EVT_TCAS_KNOB3"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 807, "EVT_TCAS_KNOB4"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 800, "EVT_TCAS_MODE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 801, "EVT_TCAS_TEST"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 798, "EVT_TCAS_XPNDR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 975, "EVT_TILLER"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 14001, "EVT_TURNOFF_LIGHTS_TOGGLE"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 889, "EVT_WLAN_GUARD"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 888, "EVT_WLAN_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 917, "EVT_WXR_AUTO"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 923, "EVT_WXR_L_GAIN_CONTROL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 793, "EVT_WXR_L_GC"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 792, "EVT_WXR_L_MAP"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 790, "EVT_WXR_L_TFR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 794, "EVT_WXR_L_TILT_CONTROL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 791, "EVT_WXR_L_WX"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 916, "EVT_WXR_L_WX_T"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 922, "EVT_WXR_R_GAIN_CONTROL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 921, "EVT_WXR_R_GC"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 797, "EVT_WXR_R_MAP"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 919, "EVT_WXR_R_TFR"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 795, "EVT_WXR_R_TILT_CONTROL"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 796, "EVT_WXR_R_WX"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 920, "EVT_WXR_R_WX_T"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 918, "EVT_WXR_TEST"));
+			// Yoke entries run from 998 to 1005. The counters are 998 to 1003, left before right,
+			// and the two AP disconnect switches follow at 1004 and 1005.
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 1004, "EVT_YOKE_L_AP_DISC_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 998, "EVT_YOKE_L_COUNTER_1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 999, "EVT_YOKE_L_COUNTER_2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 1000, "EVT_YOKE_L_COUNTER_3"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 1005, "EVT_YOKE_R_AP_DISC_SWITCH"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 1001, "EVT_YOKE_R_COUNTER_1"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 1002, "EVT_YOKE_R_COUNTER_2"));
+			simEvents.Add(new FlightSimEvent("ELDADEX_737NGX", THIRD_PARTY_EVENT_ID_MIN + 1003, "EVT_YOKE_R_COUNTER_3"));
+		}
+	}
+}

@@ -1,0 +1,13 @@
+using System.Xml.Serialization;
+
+namespace TormeLia.SaitekPanels.XmlConfiguration {
+	/// <summary>
+	/// Binary tree of RPN conditions; parent links let a walk climb back.
+	/// </summary>
+	public class ConditionalFormatting {
+		public string innerRpn;
+		public ConditionalFormatting parent;
+		public ConditionalFormatting isTrue;
+		public ConditionalFormatting isFalse;
+	}
+}
