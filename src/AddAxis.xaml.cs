@@ -175,15 +175,15 @@ namespace TormeLia
                                 // Only buttons that changed since the last read are looked at, and
                                 // of those only ones now pressed. A held button therefore does not
                                 // re-capture every tick.
-                                int[] buttons = activeJoystick.GetChangedButtons(state);
+                                int[] buttons = activeJoystick.GetChangedButtons(state).ToArray();
                                 foreach (int i in buttons)
                                 {
                                     if (state.Buttons[i])
                                     {
-                                        // A key still UNSET is unregistered before being reused. A
+                                        // A key still NONE is unregistered before being reused. A
                                         // key of another type (keyboard, MIDI) is cleared so its
                                         // old binding doesn't mix with the joystick one.
-                                        if (currentAxis.combinedKey.ButtonType == BUTTON_TYPE.UNSET)
+                                        if (currentAxis.combinedKey.ButtonType == BUTTON_TYPE.NONE)
                                             currentAxis.combinedKey.Unregister();
 
                                         if (currentAxis.combinedKey.ButtonType != BUTTON_TYPE.JOYSTICK)
@@ -202,7 +202,7 @@ namespace TormeLia
                                     int val = state.PointOfViewControllers[i];
                                     if (val >= 0)
                                     {
-                                        if (currentAxis.combinedKey.ButtonType == BUTTON_TYPE.UNSET)
+                                        if (currentAxis.combinedKey.ButtonType == BUTTON_TYPE.NONE)
                                             currentAxis.combinedKey.Unregister();
 
                                         if (currentAxis.combinedKey.ButtonType != BUTTON_TYPE.JOYSTICK)
@@ -302,10 +302,10 @@ namespace TormeLia
                             // Unlike the DirectInput branch, this uses currently pressed buttons
                             // rather than changed ones. A held gamepad button is taken again on
                             // each tick while combination capture is active.
-                            int[] buttons = activeJoystick.GetPressedButtons(state.Gamepad);
+                            int[] buttons = activeJoystick.GetPressedButtons(state.Gamepad).ToArray();
                             foreach (int i in buttons)
                             {
-                                if (currentAxis.combinedKey.ButtonType == BUTTON_TYPE.UNSET)
+                                if (currentAxis.combinedKey.ButtonType == BUTTON_TYPE.NONE)
                                     currentAxis.combinedKey.Unregister();
 
                                 if (currentAxis.combinedKey.ButtonType != BUTTON_TYPE.JOYSTICK)
@@ -818,7 +818,7 @@ namespace TormeLia
                 GlobalHotkey hk = currentAxis.combinedKey;
                 // A combination holds one input. Any previous binding is cleared before the key is
                 // set.
-                if (hk.ButtonType != BUTTON_TYPE.UNSET)
+                if (hk.ButtonType != BUTTON_TYPE.NONE)
                     hk.Clear();
                 hk.SetKey((Keys)_args.key);
                 this.tbShiftJoyControl.Text = hk.Assigned;

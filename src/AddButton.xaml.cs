@@ -79,7 +79,7 @@ namespace TormeLia
                         JoystickState js = new JoystickState();
 
                         aj.joystick.GetCurrentState(ref js);
-                        int[] currentState = aj.GetChangedButtons(js);
+                        int[] currentState = aj.GetChangedButtons(js).ToArray();
                     }
                     catch
                     {
@@ -232,7 +232,7 @@ namespace TormeLia
                         JoystickState js = new JoystickState();
 
                         aj.joystick.GetCurrentState(ref js);
-                        int[] currentState = aj.GetChangedButtons(js);
+                        int[] currentState = aj.GetChangedButtons(js).ToArray();
                         foreach (int button in currentState)
                         {
                             if (js.Buttons[button])

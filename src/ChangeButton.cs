@@ -76,7 +76,7 @@ namespace TormeLia {
                     try {
                         JoystickState js_test = new JoystickState();
                         ajstick.joystick.GetCurrentState(ref js_test);
-                        int[] buttons = ajstick.GetChangedButtons(js_test);
+                        int[] buttons = ajstick.GetChangedButtons(js_test).ToArray();
                     }
                     catch {
                         remove.Add(ajstick);
@@ -249,7 +249,7 @@ namespace TormeLia {
                     if (ajstick.joystick != null) { // First we look for a joystick
                         JoystickState js_test = new JoystickState();
                         ajstick.joystick.GetCurrentState(ref js_test);
-                        int[] buttons = ajstick.GetChangedButtons(js_test);
+                        int[] buttons = ajstick.GetChangedButtons(js_test).ToArray();
 
                         foreach (int button in buttons) {
                             // Only buttons that changed to pressed are taken. Releases reported by
@@ -316,7 +316,7 @@ namespace TormeLia {
                     }
                     else if (ajstick.gamepad != null) { // XINPUT Stuff
                         State s = ajstick.gamepad.GetState();
-                        int[] buttons = ajstick.GetPressedButtons(s.Gamepad);
+                        int[] buttons = ajstick.GetPressedButtons(s.Gamepad).ToArray();
                         foreach (int button in buttons) {
                             if (ignoredButtons.Count > 0) {
                                 dummyHotkey.Clear();

@@ -1510,6 +1510,31 @@ namespace TormeLia
                 this.deviceBlacklistDB.devices = new List<DisabledJoystick>();
             }
 
+            // LVar to BVar mappings
+            fi = new FileInfo(this.lbVarMappingsFile);
+            if (fi.Exists && fi.Length > 0)
+            {
+                try
+                {
+                    XmlSerializer ser = new XmlSerializer(typeof(BVarMappings));
+                    using (StreamReader reader = new StreamReader(this.lbVarMappingsFile))
+                    {
+                        this.bvarMappingsDB = (BVarMappings)ser.Deserialize(reader);
+                    }
+                }
+                catch  // any error
+                {
+                }
+            }
+            if (this.bvarMappingsDB == null)
+            {
+                this.bvarMappingsDB = new BVarMappings();
+            }
+            if (this.bvarMappingsDB.mappingProfiles == null)
+            {
+                this.bvarMappingsDB.mappingProfiles = new List<BVarMappingProfile>();
+            }
+
             // scripts
             fi = new FileInfo(this.scriptsDatabaseFile);
             if (fi.Exists && fi.Length > 0)
@@ -1789,12 +1814,12 @@ namespace TormeLia
                     // A button label that still equals the event Description is replaced with the
                     // DisplayString when that string is not empty. Otherwise the Description is
                     // kept. The up event is used only for buttons that have no down event.
-                    if (gh.downEvent != null && gh.downEvent.type == FLIGHTSIM_EVENT_SOURCE.SIMCONNECT && gh.Action != null && gh.Action.Equals(gh.downEvent.Description))
+                    if (gh.downEvent != null && gh.downEvent.type == FS_EVENT_TYPE.SINGLE && gh.Action != null && gh.Action.Equals(gh.downEvent.Description))
                     {
                         WriteExtraBackup();
                         gh.Action = gh.downEvent.DisplayString != string.Empty ? gh.downEvent.DisplayString : gh.downEvent.Description;
                     }
-                    if (gh.downEvent == null && gh.upEvent != null && gh.upEvent.type == FLIGHTSIM_EVENT_SOURCE.SIMCONNECT && gh.Action != null && gh.Action.Equals(gh.upEvent.Description))
+                    if (gh.downEvent == null && gh.upEvent != null && gh.upEvent.type == FS_EVENT_TYPE.SINGLE && gh.Action != null && gh.Action.Equals(gh.upEvent.Description))
                     {
                         WriteExtraBackup();
                         gh.Action = gh.upEvent.DisplayString != string.Empty ? gh.upEvent.DisplayString : gh.upEvent.Description;
@@ -1884,14 +1909,22 @@ namespace TormeLia
             StreamWriter writer = new StreamWriter(this.configFile);
             ser.Serialize(writer, this.values);
             writer.Close();
-            // The blacklist and custom event files are each written in their own empty catch, so a
-            // failure in one does not stop the other. The Parameters write above has no try, so an
+            // The blacklist, mapping and custom event files are each written in their own empty
+            // catch, so a failure in one does not stop the others. The Parameters write above has no try, so an
             // exception there leaves this method before any later file is written.
             try
             {
                 ser = new XmlSerializer(typeof(DeviceBlacklist));
                 writer = new StreamWriter(this.deviceBlacklistFile);
                 ser.Serialize(writer, this.deviceBlacklistDB);
+                writer.Close();
+            }
+            catch { }
+            try
+            {
+                ser = new XmlSerializer(typeof(BVarMappings));
+                writer = new StreamWriter(this.lbVarMappingsFile);
+                ser.Serialize(writer, this.bvarMappingsDB);
                 writer.Close();
             }
             catch { }

@@ -12,7 +12,8 @@ namespace TormeLia {
         KEYBOARD,
         JOYSTICK,
         MIDI,
-        VOICE
+        VOICE,
+        NONE
     };
     public enum BUTTON_ACTION {
         DOWN,

@@ -365,7 +365,7 @@ namespace TormeLia
                     int leftTrigger = -1, rightTrigger = -1, leftRudder = -1, rightRudder = -1;
                     foreach (var axisConfig in activeJoy.axisCfgs)
                     {
-                        if (axisConfig.AxisType == EVENT_TYPE.AXIS)
+                        if (axisConfig.AxisType == AXIS_TYPE.JOYSTICK)
                         {
                             if (axisConfig.combinedKey != null)
                             {
@@ -548,7 +548,7 @@ namespace TormeLia
                                             if (!axis.onChangeOnly || axis.lastValue != axval.dValue)
                                             {
                                                 axis.lastValue = axval.dValue;
-                                                if (axis.attachedEvent == EVENTS.NONE) // script axis
+                                                if (axis.attachedEvent == EVENTS.NO_EVENT) // script axis
                                                 {
                                                     if (!duplicateScripts.ContainsKey(axis.SimulatorEventName))
                                                     {
@@ -570,7 +570,7 @@ namespace TormeLia
                                         }
                                         else if (!simpaused)
                                         {
-                                            if (axis.attachedEvent == EVENTS.NONE) // script axis
+                                            if (axis.attachedEvent == EVENTS.NO_EVENT) // script axis
                                             {
                                                 // Script axes are rounded and queued only when the
                                                 // rounded value changes, whatever onChangeOnly says.
@@ -642,7 +642,7 @@ namespace TormeLia
                                             {
                                                 if (axis.SimulatorEventName != null) // custom event name trigger mode
                                                 {
-                                                    if (axis.attachedEvent == EVENTS.NONE) // script axis
+                                                    if (axis.attachedEvent == EVENTS.NO_EVENT) // script axis
                                                     {
                                                         axval.dValue = Math.Round(axval.dValue);
                                                         // Repeat modes fire even when the rounded value has

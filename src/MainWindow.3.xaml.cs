@@ -726,7 +726,7 @@ namespace TormeLia
             {
                 KeyboardHook.SendKeyEvent(vkey, KeyboardMessages.WM_KEYDOWN);
             }
-            VirtualKey[] virtualKeys = ghk.GetVirtualKeys();
+            VirtualKey[] virtualKeys = ghk.GetVirtualKeys().ToArray();
             for (int i = 0; i < virtualKeys.Length; i++)
             {
                 VirtualKey virtKey = virtualKeys[i];
@@ -739,7 +739,7 @@ namespace TormeLia
             {
                 KeyboardHook.SendKeyEvent(vkey, KeyboardMessages.WM_KEYDOWN);
             }
-            VirtualKey[] virtualKeys = fsa.GetVirtualKeys();
+            VirtualKey[] virtualKeys = fsa.GetVirtualKeys().ToArray();
             for (int i = 0; i < virtualKeys.Length; i++)
             {
                 VirtualKey virtKey = virtualKeys[i];

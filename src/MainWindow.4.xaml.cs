@@ -797,7 +797,17 @@ namespace TormeLia
 
         private void bGetHtmlVars_Click(object sender, RoutedEventArgs e)
         {
-
+            // The packages folder is worked out from the simulator's UserCfg.opt by the mapping
+            // window, which sets profile.MsfsPackagesPath when it is created.
+            if (profile.MsfsPackagesPath == null)
+                new TormeLia.MsfsBvarHook.LvarToBvarConfig(false).Close();
+            lvarDefMsg = new TimedMessageBox("Collecting HTML variables, please wait", 0);
+            lvarDefMsg.Owner = this;
+            lvarDefMsg.Show();
+            BackgroundWorker hvarWorker = new BackgroundWorker();
+            hvarWorker.DoWork += HvarWorker_DoWork;
+            hvarWorker.RunWorkerCompleted += HvarWorker_RunWorkerCompleted;
+            hvarWorker.RunWorkerAsync();
         }
 
         /// <summary>

@@ -879,13 +879,13 @@ namespace TormeLia
                 {
                     if (button.deviceAttached)
                     {
-                        // Only SIMCONNECT_EVENT commands need a bound event ID. Other command
+                        // Only SINGLE (SimConnect) events need a bound event ID. Other command
                         // types are left unbound.
-                        if (button.downEvent != null && button.downEvent.type == SIMCONNECT_COMMAND_TYPE.SIMCONNECT_EVENT)
+                        if (button.downEvent != null && button.downEvent.type == FS_EVENT_TYPE.SINGLE)
                         {
                             button.downEvent.Bind(Sim.Connect, currentEvent++);
                         }
-                        if (button.upEvent != null && button.upEvent.type == SIMCONNECT_COMMAND_TYPE.SIMCONNECT_EVENT)
+                        if (button.upEvent != null && button.upEvent.type == FS_EVENT_TYPE.SINGLE)
                         {
                             button.upEvent.Bind(Sim.Connect, currentEvent++);
                         }

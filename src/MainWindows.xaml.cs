@@ -508,7 +508,7 @@ namespace TormeLia
                     {
                         panelsPresent = true;
                         profile.StartupLog("Saitek RadioPanel version " + device.Attributes.Version.ToString());
-                        RadioPanel newPanel = new RadioPanel(device, initializeLcd: true, true);
+                        RadioPanel newPanel = new RadioPanel(device, hasDisplay: true, true);
                         activeSaitekPanels.Add(newPanel);
                         if (!vidpid.ContainsKey("VID_06A3&PID_0D05"))
                             vidpid.Add("VID_06A3&PID_0D05", "Saitek Radio Panel");
@@ -556,7 +556,7 @@ namespace TormeLia
                     {
                         panelsPresent = true;
                         profile.StartupLog("Saitek SwitchPanel version " + device.Attributes.Version.ToString());
-                        SwitchPanel newPanel = new SwitchPanel(device, initializeLcd: true, true);
+                        SwitchPanel newPanel = new SwitchPanel(device, hasDisplay: true, true);
                         activeSaitekPanels.Add(newPanel);
                         if (!vidpid.ContainsKey("VID_06A3&PID_0D67"))
                             vidpid.Add("VID_06A3&PID_0D67", "Saitek Switch Panel");
@@ -601,7 +601,7 @@ namespace TormeLia
                     {
                         fipsPresent = true;
                         profile.StartupLog("Saitek FlightInformationPanel version " + device.Attributes.Version.ToString());
-                        FlightInformationPanel newPanel = new FlightInformationPanel(device, "C:\\Users\\devuser\\source\\Workspaces\\EndUserProducts\\TormeLia\\TormeLia\\bin\\x64\\Debug_V4\\DefaultPlugin");
+                        FlightInformationPanel newPanel = new FlightInformationPanel(device, profile.saitekConfigPath);
                         activeSaitekPanels.Add(newPanel);
                         if (!vidpid.ContainsKey("VID_06A3&PID_A2AE"))
                             vidpid.Add("VID_06A3&PID_A2AE", "Saitek Flight Information Panel");
@@ -612,7 +612,7 @@ namespace TormeLia
                     {
                         panelsPresent = true;
                         profile.StartupLog("Saitek Backlit Information Panel version " + device.Attributes.Version.ToString());
-                        BacklitPanel newPanel = new BacklitPanel(device, initializeLcd: true, encoderNeeded: false);
+                        BacklitPanel newPanel = new BacklitPanel(device, hasDisplay: true, hasInput: false);
                         activeSaitekPanels.Add(newPanel);
                         if (!vidpid.ContainsKey("VID_06A3&PID_0B4E"))
                             vidpid.Add("VID_06A3&PID_0B4E", "Saitek Backlit Information Panel");
@@ -624,7 +624,7 @@ namespace TormeLia
                     {
                         panelsPresent = true;
                         profile.StartupLog("Saitek MultiPanel version " + device.Attributes.Version.ToString());
-                        MultiPanel newPanel = new MultiPanel(device, initializeLcd: true, true);
+                        MultiPanel newPanel = new MultiPanel(device, hasDisplay: true, true);
                         activeSaitekPanels.Add(newPanel);
                         if (!vidpid.ContainsKey("VID_06A3&PID_0D06"))
                             vidpid.Add("VID_06A3&PID_0D06", "Saitek Multi Panel");

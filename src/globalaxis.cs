@@ -148,6 +148,18 @@ namespace TormeLia
 
 
         /// <summary>
+        /// An axis for a simulator axis with no device, MIDI event, combination key or detents yet.
+        /// </summary>
+        public GlobalAxis(FlightSimAxis assignedAxis) : this(assignedAxis, "")
+        {
+        }
+
+        public GlobalAxis(FlightSimAxis assignedAxis, string joystickStateProperty)
+            : this(assignedAxis, joystickStateProperty, Guid.Empty, "", -1, -1, -1, null, 1, null)
+        {
+        }
+
+        /// <summary>
         /// Erzeugt ein GlobalAxis-Objekt.
         /// </summary>
         /// <param name="assignedAxis">Die FlightSimAxis im Simulator</param>

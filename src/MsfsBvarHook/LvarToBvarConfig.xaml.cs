@@ -294,6 +294,7 @@ namespace TormeLia.MsfsBvarHook
                                 if (value.Length > 0)
                                 {
                                     string localPackagesFolder = value.Trim();
+                                    profile.MsfsPackagesPath = localPackagesFolder;
                                     CommunityFolder = Path.Combine(localPackagesFolder, "Community");
                                     OfficialFolder = Path.Combine(localPackagesFolder, "Official");
                                     break;
@@ -711,6 +712,10 @@ namespace TormeLia.MsfsBvarHook
 
         private void bScan_Click(object sender, RoutedEventArgs e)
         {
+            lvarDefMsg = new TimedMessageBox("Collecting BVARs, please wait", 0);
+            lvarDefMsg.Owner = this;
+            lvarDefMsg.Show();
+            hvarWorker.RunWorkerAsync();
         }
 
         private void HvarWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

@@ -74,7 +74,7 @@ namespace TormeLia.Scripting
                         rbSingle.IsChecked = false;
                         rbLoop.IsChecked = true;
                     }
-                    if (ascr.type == AUTOSCRIPT_TYPE.SINGLE)
+                    if (ascr.type == AUTOSCRIPT_TYPE.ONCE)
                     {
                         rbSingle.IsChecked = true;
                         rbLoop.IsChecked = false;
@@ -149,7 +149,7 @@ namespace TormeLia.Scripting
                 {
                     if (item.scriptId.Equals(scr.scriptId))
                     {
-                        item.type = rbLoop.IsChecked.Value ? AUTOSCRIPT_TYPE.LOOP : AUTOSCRIPT_TYPE.SINGLE;
+                        item.type = rbLoop.IsChecked.Value ? AUTOSCRIPT_TYPE.LOOP : AUTOSCRIPT_TYPE.ONCE;
                         // Typed values below 50 are raised to 50, and non-numeric text throws
                         // here.
                         item.delayMilliseconds = int.Parse(tbDelayValue.Text);
@@ -166,7 +166,7 @@ namespace TormeLia.Scripting
                 }
 
                 AutoScript newScr = new AutoScript();
-                newScr.type = rbLoop.IsChecked.Value ? AUTOSCRIPT_TYPE.LOOP : AUTOSCRIPT_TYPE.SINGLE;
+                newScr.type = rbLoop.IsChecked.Value ? AUTOSCRIPT_TYPE.LOOP : AUTOSCRIPT_TYPE.ONCE;
                 newScr.delayMilliseconds = int.Parse(tbDelayValue.Text);
                 if (newScr.delayMilliseconds < 50)
                     newScr.delayMilliseconds = 50;

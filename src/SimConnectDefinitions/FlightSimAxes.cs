@@ -401,7 +401,7 @@ namespace TormeLia.SimConnectDefinitions
             get
             {
                 // Any trigger direction other than nix puts the axis into trigger mode.
-                return this.triggerDir != TRIGGER_DIRECTION.nix;
+                return this.triggerDir != TRIGGER_DIRECTION.NONE;
             }
         }
 

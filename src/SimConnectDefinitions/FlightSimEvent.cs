@@ -97,7 +97,7 @@ namespace TormeLia.SimConnectDefinitions
 
 		    // BindEvent may return an id other than eventToBind. Only when it returns eventToBind
 		    // is the event added to the notification group.
-		    attachedEvent = EventAssignmentCache.Instance.BindEvent(simconnect, this.SimulatorEventName, eventToBind);
+		    attachedEvent = TormeLia.EventAssignmentCache.Instance.BindEvent(simconnect, this.SimulatorEventName, eventToBind);
 		    if (attachedEvent == eventToBind)
 			    simconnect.AddClientEventToNotificationGroup(MainWindow.NOTIFICATION_GROUPS.EVENT_GROUP, attachedEvent, false);
 	    }

@@ -354,7 +354,7 @@ namespace TormeLia.VirtualGauges
                 }
                 if (_windowStateRequest.TryDequeue(out WINDOW_STATE_ACTION action))
                 {
-                    if (action == WINDOW_STATE_ACTION.MINIMIZE)
+                    if (action == WINDOW_STATE_ACTION.MINIMIZE_HANDLER)
                     {
                         WindowState = WindowState.Minimized;
                     }

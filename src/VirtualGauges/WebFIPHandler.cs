@@ -352,7 +352,7 @@ namespace TormeLia.VirtualGauges
                     dataTimer.Start();
                 }
 
-                if (_windowStateRequest.TryDequeue(out WINDOW_STATE_ACTION action) && action == WINDOW_STATE_ACTION.MINIMIZED)
+                if (_windowStateRequest.TryDequeue(out WINDOW_STATE_ACTION action) && action == WINDOW_STATE_ACTION.MINIMIZE_HANDLER)
                 {
                     this.WindowState = WindowState.Minimized;
                 }
@@ -403,7 +403,7 @@ namespace TormeLia.VirtualGauges
                         {
                             if (activeFips.TryGetValue(evtInst.gaugeId, out WebFip webs))
                             {
-                                if (evtInst.type == MOUSE_EVT_TYPE.LEFT_CLICK)
+                                if (evtInst.type == MOUSE_EVT_TYPE.CLICK)
                                 {
                                     MouseEvent evt = webs.GetMouseClickEvent(evtInst.posX, evtInst.posY);
 

@@ -1,0 +1,37 @@
+using System.IO;
+using Xunit;
+
+namespace TormeLia.Tests
+{
+    public class FlightPlanTests
+    {
+        [Fact]
+        public void ReadsWaypointsAndCruiseAltitude()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".PLN");
+            File.WriteAllText(file, @"<?xml version=""1.0"" encoding=""UTF-8""?>
+<SimBase.Document Type=""AceXML"" version=""1,0"">
+  <FlightPlan.FlightPlan>
+    <CruisingAlt>11000</CruisingAlt>
+    <ATCWaypoint id=""LOWW""><WorldPosition>N48° 6' 36.00"",E16° 34' 12.00"",+000600.00</WorldPosition></ATCWaypoint>
+    <ATCWaypoint id=""EDDM""><WorldPosition>N48° 21' 14.00"",E11° 47' 9.00"",+001487.00</WorldPosition></ATCWaypoint>
+  </FlightPlan.FlightPlan>
+</SimBase.Document>");
+            try
+            {
+                var plan = new FlightPlan(file);
+
+                Assert.Equal("11000", plan.cruiseAlt);
+                Assert.Equal(2, plan.waypoints.Count);
+                Assert.Equal("EDDM", plan.waypoints[1].Icao);
+                Assert.Equal(48.1, plan.waypoints[0].Latitude, 6);
+                Assert.Equal(16.57, plan.waypoints[0].Longitude, 6);
+                Assert.Equal(1487, plan.waypoints[1].Altitude);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}
