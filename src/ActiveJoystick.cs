@@ -63,8 +63,8 @@ public class ActiveJoystick
             }
             if (ghk.joystickPovControl >= 0)
             {
-                // Hat switch offsets count up from 32. Control 0 gives 32 + 0 + 0 = 32.
-                SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(ghk.joystickPovControl + 32 + 4 * ghk.joystickPovControl); 
+                // Hat switch offsets count up from 32 in steps of 4: control 1 gives 36.
+                SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(32 + 4 * ghk.joystickPovControl); 
                 activeOffsets.Add(offset);
             }
         }
@@ -86,7 +86,7 @@ public class ActiveJoystick
             }
             if (ghk.joystickPovControl >= 0)
             {
-                SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(ghk.joystickPovControl + 32 + 4 * ghk.joystickPovControl);
+                SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(32 + 4 * ghk.joystickPovControl);
                 activeOffsets.Add(offset);
             }
         }
@@ -117,7 +117,7 @@ public class ActiveJoystick
             {
                 if (ghk.joystickPovControl >= 0)
                 {
-                    SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(ghk.joystickPovControl + 32 + 4 * ghk.joystickPovControl);
+                    SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(32 + 4 * ghk.joystickPovControl);
                     if (!activeOffsets.Contains(offset))
                     {
                         activeOffsets.Add(offset);
@@ -152,7 +152,7 @@ public class ActiveJoystick
             {
                 if (ghk.joystickPovControl >= 0)
                 {
-                    SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(ghk.joystickPovControl + 32 + 4 * ghk.joystickPovControl);
+                    SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(32 + 4 * ghk.joystickPovControl);
                     if (!activeOffsets.Contains(offset))
                     {
                         activeOffsets.Add(offset);

@@ -11,7 +11,6 @@ using System.Windows.Media.Imaging;
 using Imp.PortMidiDotNet;
 using TormeLia.Helpers;
 using TormeLia.SimConnectDefinitions;
-using TormeLia.UserControls;
 using SharpDX.DirectInput;
 using SharpDX.XInput;
 

@@ -14,24 +14,12 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Xml.Serialization;
-using Assistant8SDK;
-using HidHelper;
-using TormeLia.CockpitHouseMobileServer;
-using TormeLia.CockpitHouseMobileServer.ClientHandling;
-using TormeLia.GlassCockpits;
 using TormeLia.Helpers;
-using TormeLia.Mobiflight;
-using TormeLia.Plugs.FSUIPC;
-using TormeLia.Plugs.XPlane;
 using TormeLia.Properties;
 using TormeLia.SaitekPanels;
 using TormeLia.Scripting;
 using TormeLia.SimConnectDefinitions;
-using TormeLia.TouchPortal;
-using TormeLia.VisualAssist;
 using Microsoft.FlightSimulator.SimConnect;
-using MFFSUIPC = FSUIPC;
-using PortMidiDotNet;
 using SharpDX.DirectInput;
 
 namespace TormeLia

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using Microsoft.FlightSimulator.SimConnect;
 
 namespace TormeLia.ELDADEX
@@ -14,5 +15,15 @@ namespace TormeLia.ELDADEX
         /// </summary>
         public static UInt32 ELDADEX_DATA_ID = 0x4E473331;
         public static UInt32 ELDADEX_DATA_DEFINITION = 0x4E473332;
+
+        /// <summary>
+        /// The layout of this add-on's shared data block is not in this code base, so the struct
+        /// has no fields: it marshals as one byte, and its (ELDADEX:...) variables find no field
+        /// and read nothing.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential, Pack = 1)]
+        public struct ELDADEX_Datastruct
+        {
+        }
     }
 }

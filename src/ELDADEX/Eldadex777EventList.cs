@@ -9,7 +9,7 @@ namespace TormeLia.ELDADEX
     /// name with the numeric id sent to the simulator. Building an instance fills the list once.
     /// Nothing in this class removes or re-sorts entries afterwards.
     /// </summary>
-    public class Eldadex777EventList
+    public partial class Eldadex777EventList
     {
         /// <summary>
         /// Base for every id below that is written as "THIRD_PARTY_EVENT_ID_MIN + n". Its value is

@@ -1,5 +1,3 @@
-using TormeLia.Profiles;
-using TormeLia.ViewModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;

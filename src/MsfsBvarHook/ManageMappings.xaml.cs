@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Threading;
 using System.Collections.Concurrent;
-using MSFSWASMAPI;
 
 using Microsoft.Win32;
 using Microsoft.FlightSimulator.SimConnect;

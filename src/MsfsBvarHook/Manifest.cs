@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using TormeLia.EventsDB;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;

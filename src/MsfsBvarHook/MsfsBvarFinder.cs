@@ -9,7 +9,6 @@ using System.Security.Cryptography;
 using Microsoft.Win32;
 using System.Collections.Concurrent;
 using System.Windows.Threading;
-using MSFSWASMAPI;
 
 namespace TormeLia.MsfsBvarHook
 {

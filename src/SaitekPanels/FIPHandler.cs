@@ -12,7 +12,6 @@ using System.Xml.Serialization;
 using DirectOutputCSharpWrapper;
 using TormeLia.SaitekPanels.DirectOutputAPI;
 using TormeLia.SaitekPanels.XmlConfiguration;
-using LogitechG_commands;
 using DrawingColor = System.Drawing.Color;
 using DrawingFont = System.Drawing.Font;
 using DrawingBrush = System.Drawing.Brush;
@@ -324,7 +323,7 @@ public double val10;
 								int i = 1;
 								foreach (FlightSimGaugeButton bt in dev.CurrentGauge.buttons)
 								{
-									directOutput.SetLed( dev.devPtr, dev.currentPage, i++, 1);
+									directOutput.SetLed( dev.devPtr, dev.currentPage, i++, 0);
 								}
 								dev.ledsOn = false;			
 							}

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using LogitechG_commands;
 using Microsoft.FlightSimulator.SimConnect;
  
 namespace TormeLia.SaitekPanels

@@ -11,7 +11,6 @@ using System.Xml.Linq;
 using System.Xml.Serialization;
 using HidLibrary;
 using TormeLia.SaitekPanels.XmlConfiguration;
-using TormeLia.Utilities;
 using Microsoft.FlightSimulator.SimConnect;
 using Newtonsoft.Json;
 using Point = System.Windows.Point;

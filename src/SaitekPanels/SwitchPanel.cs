@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using HidLibrary;
-using TormeLia.FlightSimCommon;
 
 namespace TormeLia.SaitekPanels {
     /// <summary>

@@ -8,7 +8,6 @@ using System.Speech.Recognition;
 using TormeLia.SaitekPanels.XmlConfiguration;
 using System.Windows;
 using TormeLia.SimConnectDefinitions;
-using TormeLia.Presets;
 
 namespace TormeLia.SaitekPanels
 {

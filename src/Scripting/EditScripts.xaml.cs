@@ -79,9 +79,9 @@ namespace TormeLia.Scripting
             this.updateTimer.Stop();
             try
             {
-                Settings.Default.EditScriptsWindowLocationLeft = this.Left;
-                Settings.Default.EditScriptsWindowLocationTop = this.Top;
-                Settings.Default.Save();
+                Properties.Settings.Default.EditScriptsWindowLocationLeft = this.Left;
+                Properties.Settings.Default.EditScriptsWindowLocationTop = this.Top;
+                Properties.Settings.Default.Save();
             }
             catch { }
         }
@@ -95,8 +95,8 @@ namespace TormeLia.Scripting
             try
             {
                 this.WindowStartupLocation = WindowStartupLocation.Manual;
-                this.Left = Settings.Default.EditScriptsWindowLocationLeft;
-                this.Top = Settings.Default.EditScriptsWindowLocationTop;
+                this.Left = Properties.Settings.Default.EditScriptsWindowLocationLeft;
+                this.Top = Properties.Settings.Default.EditScriptsWindowLocationTop;
             }
             catch
             {

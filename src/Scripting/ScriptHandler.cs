@@ -2,12 +2,10 @@ using System.Collections.Concurrent;
 using TormeLia.Assignments;
 using System.Xml.Serialization;
 using System.Windows;
-using TormeLia.SevenSeg;
 using TormeLia.SimConnectDefinitions;
 using TormeLia.VirtualGauges;
 using TormeLia.Database;
 using SharpDX.DirectInput;
-using TormeLia.Midi;
 
 namespace TormeLia.Scripting {
     /// <summary>

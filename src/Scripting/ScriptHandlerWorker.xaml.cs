@@ -526,6 +526,15 @@ namespace TormeLia.Scripting
                         length += var.length();
                     }
                 }
+                if (lVarSetComm.keyevents != null)
+                {
+                    foreach (KeyEvent kv in lVarSetComm.keyevents)
+                    {
+                        // Size estimate as for a SimVar: both numbers as text plus 24 characters.
+                        localSetVarComm.AddKeyEvent(kv);
+                        length += kv.evt.ToString().Length + kv.toset.ToString().Length + 24;
+                    }
+                }
                 if (lVarSetComm.HasScripts())
                 {
                     foreach (WebAPI.JSON.Script script in lVarSetComm.scripts)

@@ -12,7 +12,6 @@ using System.Windows.Threading;
 using Microsoft.FlightSimulator.SimConnect;
 using System.Windows.Controls.Primitives;
 using TormeLia.Properties;
-using MSFSWASMAPI;
 
 namespace TormeLia.Scripting
 {

@@ -472,9 +472,9 @@ namespace TormeLia.VirtualGauges
             // store window position
             try
             {
-                Settings.Default.DesktopFipWindowLocationLeft = Left;
-                Settings.Default.DesktopFipWindowLocationTop = Top;
-                Settings.Default.Save();
+                Properties.Settings.Default.DesktopFipWindowLocationLeft = Left;
+                Properties.Settings.Default.DesktopFipWindowLocationTop = Top;
+                Properties.Settings.Default.Save();
             }
             catch { }
 
@@ -524,8 +524,8 @@ namespace TormeLia.VirtualGauges
             try
             {
                 WindowStartupLocation = WindowStartupLocation.Manual;
-                Left = Settings.Default.DesktopFipWindowLocationLeft;
-                Top = Settings.Default.DesktopFipWindowLocationTop;
+                Left = Properties.Settings.Default.DesktopFipWindowLocationLeft;
+                Top = Properties.Settings.Default.DesktopFipWindowLocationTop;
             }
             catch
             {

@@ -1,4 +1,3 @@
-using DirectOutput;
 using TormeLia.SimConnectDefinitions;
 using TormeLia.VirtualGauges;
 

@@ -527,9 +527,9 @@ namespace TormeLia.VirtualGauges
 
             try
             {
-                Settings.Default.WebFipWindowLocationLeft = this.Left;
-                Settings.Default.WebFipWindowLocationTop = this.Top;
-                Settings.Default.Save();
+                Properties.Settings.Default.WebFipWindowLocationLeft = this.Left;
+                Properties.Settings.Default.WebFipWindowLocationTop = this.Top;
+                Properties.Settings.Default.Save();
             }
             catch { }
 
@@ -574,8 +574,8 @@ namespace TormeLia.VirtualGauges
             try
             {
                 this.WindowStartupLocation = WindowStartupLocation.Manual;
-                this.Left = Settings.Default.WebFipWindowLocationLeft;
-                this.Top = Settings.Default.WebFipWindowLocationTop;
+                this.Left = Properties.Settings.Default.WebFipWindowLocationLeft;
+                this.Top = Properties.Settings.Default.WebFipWindowLocationTop;
             }
             catch
             {

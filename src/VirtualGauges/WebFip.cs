@@ -10,7 +10,6 @@ using System.Globalization;
 using TormeLia.Scripting;
 using System.Windows.Forms;
 using System.Runtime;
-using LeastSquaresParabola;
 
 namespace TormeLia.VirtualGauges
 {

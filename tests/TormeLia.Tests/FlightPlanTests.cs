@@ -24,7 +24,7 @@ namespace TormeLia.Tests
                 Assert.Equal("11000", plan.cruiseAlt);
                 Assert.Equal(2, plan.waypoints.Count);
                 Assert.Equal("EDDM", plan.waypoints[1].Icao);
-                Assert.Equal(48.1, plan.waypoints[0].Latitude, 6);
+                Assert.Equal(48.11, plan.waypoints[0].Latitude, 6);
                 Assert.Equal(16.57, plan.waypoints[0].Longitude, 6);
                 Assert.Equal(1487, plan.waypoints[1].Altitude);
             }

@@ -1,17 +1,18 @@
-using System.Linq;
 using Xunit;
 
 namespace TormeLia.Tests
 {
     public class RpnParserTests
     {
+        // The script handler replaces each "(>L:X)" target with an "(>R:assivarN)" register
+        // before it parses, and maps the register back to the variable afterwards.
         [Fact]
         public void ParseScriptAssignsTheComputedValue()
         {
-            var assignments = new RPNParser().ParseScript("1 2 + (>L:X)");
+            var assignments = new RPNParser().ParseScript("1 2 + (>R:assivar0)");
 
             var x = Assert.Single(assignments);
-            Assert.Equal("L:X", x.varEvtId);
+            Assert.Equal("(>R:assivar0)", x.varEvtId);
             Assert.Equal(3, x.value);
         }
 
@@ -19,6 +20,18 @@ namespace TormeLia.Tests
         public void ParseReturnsTheNumericResult()
         {
             Assert.Equal(7.5, new RPNParser().Parse("3 4.5 +"));
+        }
+
+        [Fact]
+        public void AnUnsubstitutedTargetIsReportedAndLeftAsTheResult()
+        {
+            var parser = new RPNParser();
+            var assignments = parser.ParseScript("1 2 + (>L:X)");
+
+            Assert.Contains("(>L:X)", parser.errorOps);
+            var result = Assert.Single(assignments);
+            Assert.Equal("result", result.varEvtId);
+            Assert.Equal(3, result.value);
         }
     }
 }

@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using Microsoft.FlightSimulator.SimConnect;
+using Xunit;
+
+namespace TormeLia.Tests
+{
+    public class StartTests
+    {
+        private enum Ids { REQUEST, DEFINITION }
+
+        /// <summary>
+        /// The aircraft data reply loads the profile of the title; a profile that loads from its
+        /// master looks the master up by the air file, and must never find itself or another clone.
+        /// </summary>
+        [Fact]
+        public void AircraftTitleFindsItsProfileAndACloneFindsItsMaster()
+        {
+            Definitions profile = Definitions.Instance;
+            if (profile.configDb == null)
+                profile.configDb = new ConfigurationDatabase();
+            if (profile.configDb.acConfigs == null)
+                profile.configDb.acConfigs = new List<AircraftConfiguration>();
+            string air = "SimObjects\\Airplanes\\StartTests\\aircraft.cfg";
+            var clone = new AircraftConfiguration("StartTests livery", air) { loadFromMaster = true };
+            var master = new AircraftConfiguration("StartTests", air);
+            profile.configDb.acConfigs.AddRange(new[] { clone, master });
+            try
+            {
+                Assert.Same(clone, profile.GetConfig("StartTests livery"));
+                Assert.Null(profile.GetConfig("StartTests unknown"));
+                Assert.Same(master, profile.GetConfigByAirfileId(air));
+                Assert.Null(profile.GetConfigByAirfileId(null));
+            }
+            finally
+            {
+                profile.configDb.acConfigs.Remove(clone);
+                profile.configDb.acConfigs.Remove(master);
+            }
+        }
+
+        /// <summary>
+        /// Offline there is no SimConnect behind the wrapper; the gauges' short data request must
+        /// still end in the offline override.
+        /// </summary>
+        [Fact]
+        public void OfflineWrapperTakesTheShortDataRequest()
+        {
+            SimConnectWrapper sim = new SimConnectWrapperOffline();
+
+            Assert.Null(sim.Connect);
+            sim.RequestDataOnSimObject(Ids.REQUEST, Ids.DEFINITION, SimConnect.SIMCONNECT_OBJECT_ID_USER, SIMCONNECT_PERIOD.ONCE);
+        }
+    }
+}
