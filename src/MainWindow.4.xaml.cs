@@ -638,8 +638,8 @@ namespace TormeLia
             {
                 profile.StartupLog("Couldn't start web API " + e.Message);
                 profile.EnableWebAPI = false;
-                // This runs on the worker thread, not the UI thread.
-                bWebAPI.IsChecked = false;
+                // This runs on the worker thread, so the menu item is reached through the UI thread.
+                Dispatcher.Invoke(() => bWebAPI.IsChecked = false);
                 webApiHandler = null;
                 webApiHandlerThread = null;
             }

@@ -197,9 +197,9 @@ namespace TormeLia
                 }
                 Scripting.ScriptHandler.Instance = new Scripting.ScriptHandlerWorker(ondesktop);
                 // ShowDialog blocks this STA thread until the handler window closes, so the Closed
-                // handler below is only attached after the window has already closed.
-                Scripting.ScriptHandler.Instance.ShowDialog();
+                // handler is attached before it.
                 Scripting.ScriptHandler.Instance.Closed += new EventHandler(ScriptHandler_Closed);
+                Scripting.ScriptHandler.Instance.ShowDialog();
             }
             catch (Exception e)
             {

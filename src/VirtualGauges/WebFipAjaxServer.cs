@@ -13,7 +13,7 @@ namespace TormeLia.VirtualGauges
 {
     /// <summary>
     /// Serves the web gauges to browsers under the prefix given to Start: the page itself, the
-    /// image layers of every gauge ("images"), their latest state ("update") and it takes the
+    /// image layers of every gauge ("images") and their latest state ("update"); it takes the
     /// clicks and wheel turns the page posts ("mouse"). The handler fills the queues on its own
     /// thread; only the listener thread reads them and keeps the gauges, so it needs no lock.
     /// </summary>

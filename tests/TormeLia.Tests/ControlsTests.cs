@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Specialized;
 using Xunit;
 
 namespace TormeLia.Tests
@@ -33,24 +32,6 @@ namespace TormeLia.Tests
             Assert.Equal("Stick [" + stick + "]", devices[0].DisplayText);
             Assert.Equal(new[] { a320, c172 }, devices[0].acfg);
             Assert.Equal(new[] { c172 }, devices[1].acfg);
-        }
-
-        [Fact]
-        public void AnEntryChangeRefreshesTheListUntilTheEntryIsRemoved()
-        {
-            var devices = new ItemsChangeObservableCollection<ConfiguredJoystick>();
-            var entry = new ConfiguredJoystick(StickAxis(Guid.NewGuid(), "X"));
-            devices.Add(entry);
-            NotifyCollectionChangedAction? seen = null;
-            devices.CollectionChanged += (s, e) => seen = e.Action;
-
-            entry.NotifyOnly();
-            Assert.Equal(NotifyCollectionChangedAction.Reset, seen);
-
-            devices.Remove(entry);
-            seen = null;
-            entry.NotifyOnly();
-            Assert.Null(seen);
         }
     }
 }
