@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using TormeLia.MsfsBvarHook;
+using Xunit;
+
+// Definitions is one instance for the whole program; the tests that use it run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TormeLia.Tests
+{
+    public class DefinitionsTests
+    {
+        [Fact]
+        public void MappingProfilesAreSavedAndLoadedWithTheConfiguration()
+        {
+            Definitions profile = Definitions.Instance;
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            string[] saved = { profile.configFile, profile.deviceBlacklistFile, profile.customEvtDatabaseFile, profile.scriptsDatabaseFile, profile.lbVarMappingsFile };
+            profile.configFile = Path.Combine(dir, "config.xml");
+            profile.deviceBlacklistFile = Path.Combine(dir, "blacklist.xml");
+            profile.customEvtDatabaseFile = Path.Combine(dir, "events.xml");
+            profile.scriptsDatabaseFile = Path.Combine(dir, "scripts.xml");
+            profile.lbVarMappingsFile = Path.Combine(dir, "mappings.xml");
+            try
+            {
+                Guid id = Guid.NewGuid();
+                profile.bvarMappingsDB = new BVarMappings { mappingProfiles = new List<BVarMappingProfile> {
+                    new BVarMappingProfile { guid = id, name = "Lights", mappings = new List<LVarBVarMapping> {
+                        new LVarBVarMapping { LVarGetVariable = "(L:LIGHT)", BVarSetVariable = "(>B:LIGHT_SET)" } } } } };
+                profile.WriteXML();
+                profile.bvarMappingsDB = null;
+
+                profile.ReadConfigXML();
+
+                BVarMappingProfile loaded = profile.GetProfile(id);
+                Assert.Equal("Lights", loaded.name);
+                Assert.Equal("(>B:LIGHT_SET)", Assert.Single(loaded.mappings).BVarSetVariable);
+            }
+            finally
+            {
+                profile.configFile = saved[0];
+                profile.deviceBlacklistFile = saved[1];
+                profile.customEvtDatabaseFile = saved[2];
+                profile.scriptsDatabaseFile = saved[3];
+                profile.lbVarMappingsFile = saved[4];
+                Directory.Delete(dir, true);
+            }
+        }
+    }
+}
