@@ -1,3 +1,4 @@
+using System.Text;
 using System.Windows;
 
 namespace TormeLia
@@ -7,5 +8,10 @@ namespace TormeLia
     /// </summary>
     public partial class App : Application
     {
+        public App()
+        {
+            // The simulator's controls and launch files are written in Windows-1252.
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        }
     }
 }

@@ -735,6 +735,7 @@ namespace TormeLia
             // without stopping would attach it twice.
             topLabel.PreviewMouseUp += new System.Windows.Input.MouseButtonEventHandler(TopLabel_PreviewMouseUp);
             HandleRedLed(iOfflineMode, true);
+            moduleWDTimer.Start();
 
         }
 

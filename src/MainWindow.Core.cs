@@ -269,6 +269,8 @@ namespace TormeLia
         private void MainWindow_Closing(object sender, CancelEventArgs e)
         {
             ButtonClose_Click(null, null);
+            // Gauges switched on while not connected are not stopped by a disconnect.
+            StopSaitekFips();
             if (webApiHandler != null)
             {
                 webApiHandler._stop = true;
@@ -732,6 +734,7 @@ namespace TormeLia
         /// <summary>
         /// The script handler reports 0 while it runs, 1 when its connection was interrupted or
         /// exceptions pile up, and 2 when it is unstable. The connection LED shows the last state.
+        /// A handler that reports 0 is connected and gets the loaded profile's scripts.
         /// </summary>
         private void moduleWDTimer_Tick(object sender, EventArgs e)
         {
@@ -746,6 +749,8 @@ namespace TormeLia
                 image.CacheOption = BitmapCacheOption.OnLoad;
                 image.EndInit();
                 iConnect.Source = image;
+                if (ms.module == AAO_MODULES.SCRIPT_HANDLER && ms.state == 0 && currentConfig != null)
+                    InitUserScripts();
             }
         }
     }

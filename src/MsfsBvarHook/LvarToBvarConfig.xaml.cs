@@ -712,6 +712,10 @@ namespace TormeLia.MsfsBvarHook
 
         private void bScan_Click(object sender, RoutedEventArgs e)
         {
+            if (hvarWorker.IsBusy)
+            {
+                return;
+            }
             lvarDefMsg = new TimedMessageBox("Collecting BVARs, please wait", 0);
             lvarDefMsg.Owner = this;
             lvarDefMsg.Show();

@@ -99,6 +99,7 @@ namespace TormeLia.MsfsBvarHook
                     pm.acCfg.bVarProfileGuid = Guid.Empty;
                 }
             }
+            profile.configChanged = true;
             profile.WriteXML();
             doneSomething = false;
             MessageBox.Show("Changes have been saved.", "AAO", MessageBoxButton.OK);

@@ -531,8 +531,13 @@ namespace TormeLia.Scripting
                     foreach (KeyEvent kv in lVarSetComm.keyevents)
                     {
                         // Size estimate as for a SimVar: both numbers as text plus 24 characters.
+                        int kvLength = kv.evt.ToString().Length + kv.toset.ToString().Length + 24;
+                        if (length + kvLength > (CLIENT_AREA_SIZE-100))
+                        {
+                            break;
+                        }
                         localSetVarComm.AddKeyEvent(kv);
-                        length += kv.evt.ToString().Length + kv.toset.ToString().Length + 24;
+                        length += kvLength;
                     }
                 }
                 if (lVarSetComm.HasScripts())
@@ -1574,7 +1579,7 @@ namespace TormeLia.Scripting
                                                     {
                                                         if (cmdparts[2].Equals("Sysex"))
                                                         {
-                                                            byte[] data = Definitions.StringToByteArrayFastest(cmdparts[3]);
+                                                            byte[] data = Definitions.StringToByteArrayFastest(cmdparts[3].Substring(0, cmdparts[3].Length - 1));
                                                             mo.SendSysEx(data);
                                                         }
                                                         if (cmdparts[2].Equals("PrgChng"))
@@ -4020,9 +4025,28 @@ namespace TormeLia.Scripting
             return "";
         }
 
+        /// <summary>
+        /// Writes of the assigned profile's LVars raise the mapping trigger. Only the assigned
+        /// profile's activation LVar is 1, so only its behaviour code runs.
+        /// </summary>
         void InitializeBVarHooks()
         {
-
+            bvarLvarMaps.Clear();
+            TormeLia.MsfsBvarHook.BVarMappingProfile active = profile.GetProfile(currentConfig.bVarProfileGuid);
+            if (active != null)
+            {
+                foreach (TormeLia.MsfsBvarHook.LVarBVarMapping m in active.mappings)
+                {
+                    bvarLvarMaps.Add(m.LVarGetVariable);
+                }
+            }
+            foreach (TormeLia.MsfsBvarHook.BVarMappingProfile p in profile.bvarMappingsDB.mappingProfiles)
+            {
+                SimVar svar = new SimVar();
+                svar.var = "(>" + p.ActivationLVar.Substring(1);
+                svar.value = p.Equals(active) ? 1d : 0d;
+                lVarSetComm.ForceAddVar(svar);
+            }
         }
 
         bool isNumeric(string checkStr)

@@ -116,8 +116,6 @@ namespace TormeLia.WebAPI
             try
             {
                 byte[] buffer = Encoding.UTF8.GetBytes(answer);
-                // lets Ajax pages from any origin read the answer
-                response.AddHeader("Access-Control-Allow-Origin", "*");
                 response.ContentType = "application/json; charset=utf-8";
                 response.ContentLength64 = buffer.Length;
                 response.OutputStream.Write(buffer, 0, buffer.Length);
