@@ -111,7 +111,8 @@ namespace TormeLia
 
         private void MouseHook_OnMouseAction(MouseArgs _args)
         {
-            if (isolatedJoystick == null || !isolatedJoystick.Equals("Mouse"))
+            // The right button's release is the mouse yoke's; only presses are learned.
+            if (isolatedJoystick == null || !isolatedJoystick.Equals("Mouse") || _args.mCode == Helpers.MouseHook.WM_RBUTTONUP)
             {
                 return;
             }

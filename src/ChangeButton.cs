@@ -845,7 +845,8 @@ namespace TormeLia {
         }
 
         private void MouseHook_OnMouseAction(MouseArgs _args) {
-            if (controlLock) { return; }
+            // The right button's release is the mouse yoke's; only presses are learned.
+            if (controlLock || _args.mCode == MouseHook.WM_RBUTTONUP) { return; }
             if (isolatedJoystick != null && isolatedJoystick.Equals("Mouse")) {
                 // Mouse input is wrapped as a MidiEvent with device id -9999, which
                 // IsMidiEventFromDevice maps to "Mouse". It then goes through the same queue and

@@ -601,100 +601,7 @@ namespace TormeLia
                                     }
                                     else if (axis.TriggerMode)
                                     {
-                                        if (Definitions.TrackControls)
-                                        {
-                                            Console.WriteLine("Axis trigger mode " + axisConfig.Action);
-                                        }
-
-                                        // Half the deadzone is applied on each side of
-                                        // deviceCenter. For example, a deadzone of 2000 around
-                                        // 32767 ignores 31767..33767.
-                                        var halfDeadzone = 0.5 * axis.deadzone;
-                                        var deviceCenter = axis.deviceCenter;
-                                        if ((axis.triggerDir == TRIGGER_DIRECTION.BOTH &&
-                                            (axisConfig.CurrentValue < deviceCenter - halfDeadzone ||
-                                             axisConfig.CurrentValue > deviceCenter + halfDeadzone)) ||
-                                            (axis.triggerDir == TRIGGER_DIRECTION.DOWN &&
-                                             axisConfig.CurrentValue < (deviceCenter - halfDeadzone)) ||
-                                            (axis.triggerDir == TRIGGER_DIRECTION.UP &&
-                                             axisConfig.CurrentValue > (deviceCenter + halfDeadzone)))
-                                        {
-                                            // The interval for PROGRESSIVE repeat shrinks as the
-                                            // axis moves away from centre, so a stronger
-                                            // deflection repeats more often. A result of 0 is
-                                            // raised to 1 so the modulo below never divides by
-                                            // zero.
-                                            var progValue = Convert.ToInt32(5 - Math.Abs(deviceCenter - axisConfig.CurrentValue) / axis.deviceMax * 10);
-                                            if (progValue == 0)
-                                            {
-                                                progValue = 1;
-                                            }
-
-                                            // triggerRepCount counts ticks spent outside the
-                                            // deadzone. NONE fires only on the first such tick,
-                                            // SLOW fires every 5th, MEDIUM every 3rd, FAST every
-                                            // tick, and PROGRESSIVE every progValue-th.
-                                            if ((axis.triggerRepeat == TRIGGER_REPEAT.NONE && axis.triggerRepCount == 0) ||
-                                                (axis.triggerRepeat == TRIGGER_REPEAT.SLOW && axis.triggerRepCount % 5 == 0) ||
-                                                (axis.triggerRepeat == TRIGGER_REPEAT.MEDIUM && axis.triggerRepCount % 3 == 0) ||
-                                                (axis.triggerRepeat == TRIGGER_REPEAT.FAST && axis.triggerRepCount % 1 == 0) ||
-                                                (axis.triggerRepeat == TRIGGER_REPEAT.PROGRESSIVE && axis.triggerRepCount % progValue == 0))
-                                            {
-                                                if (axis.SimulatorEventName != null) // custom event name trigger mode
-                                                {
-                                                    if (axis.attachedEvent == EVENTS.NO_EVENT) // script axis
-                                                    {
-                                                        axval.dValue = Math.Round(axval.dValue);
-                                                        // Repeat modes fire even when the rounded value has
-                                                        // not changed. Otherwise the repeat would stop after
-                                                        // the first call.
-                                                        if (axis.lastValue != axval.dValue || axis.triggerRepeat != TRIGGER_REPEAT.NONE)
-                                                        {
-                                                            axis.lastValue = axval.dValue;
-                                                            ScriptHandler.Instance._scriptFiFo.Enqueue(new ScriptCall(axval.dValue, axis.SimulatorEventName));
-                                                        }
-                                                    }
-                                                    else if (!axis.onChangeOnly || axis.lastValue != axval.dValue || axis.triggerRepeat != TRIGGER_REPEAT.NONE)
-                                                    {
-                                                        axis.lastValue = axval.dValue;
-                                                        // In trigger mode the event always carries 1, not
-                                                        // the axis position. The axis only decides when it
-                                                        // fires.
-                                                        Sim.TransmitClientEvent(SimConnect.SIMCONNECT_OBJECT_ID_USER,
-                                                            axis.attachedEvent, 1,
-                                                            NOTIFICATION_GROUPS.EVENT_GROUP,
-                                                            SIMCONNECT_EVENT_FLAG.DEFAULT);
-                                                    }
-                                                }
-                                                else if (axis.HasVirtualKey())
-                                                {
-                                                    SendVirtualKeys(axis);
-
-                                                    if (axis.momentary)
-                                                    {
-                                                        ReleaseVirtualKeys(axis);
-                                                    }
-                                                }
-                                            }
-
-                                            axis.triggerRepCount++;
-                                        }
-                                        else
-                                        {
-                                            // Leaving the deadzone-crossing region resets the
-                                            // repeat count, so the next push fires at once. Held
-                                            // (non-momentary) virtual keys are released here, and
-                                            // only here.
-                                            if (axis.triggerRepCount > 0)
-                                            {
-                                                if (axis.HasVirtualKey() && !axis.momentary)
-                                                {
-                                                    ReleaseVirtualKeys(axis);
-                                                }
-
-                                                axis.triggerRepCount = 0;
-                                            }
-                                        }
+                                        TriggerAxis(axisConfig, axis);
                                     }
                                 }
                             }
@@ -782,6 +689,108 @@ namespace TormeLia
                 }
 
                 ScriptHandler.Instance._scriptFiFo.Enqueue(new ScriptCall(axval.dValue, scriptDupe.Key));
+            }
+        }
+
+        /// <summary>
+        /// Trigger mode: outside the deadzone in the trigger direction the axis fires its event or
+        /// its virtual keys and repeats as its repeat mode says. axval holds the translated value.
+        /// </summary>
+        private void TriggerAxis(GlobalAxis axisConfig, FlightSimAxis axis)
+        {
+            if (Definitions.TrackControls)
+            {
+                Console.WriteLine("Axis trigger mode " + axisConfig.Action);
+            }
+
+            // Half the deadzone is applied on each side of
+            // deviceCenter. For example, a deadzone of 2000 around
+            // 32767 ignores 31767..33767.
+            var halfDeadzone = 0.5 * axis.deadzone;
+            var deviceCenter = axis.deviceCenter;
+            if ((axis.triggerDir == TRIGGER_DIRECTION.BOTH &&
+                (axisConfig.CurrentValue < deviceCenter - halfDeadzone ||
+                 axisConfig.CurrentValue > deviceCenter + halfDeadzone)) ||
+                (axis.triggerDir == TRIGGER_DIRECTION.DOWN &&
+                 axisConfig.CurrentValue < (deviceCenter - halfDeadzone)) ||
+                (axis.triggerDir == TRIGGER_DIRECTION.UP &&
+                 axisConfig.CurrentValue > (deviceCenter + halfDeadzone)))
+            {
+                // The interval for PROGRESSIVE repeat shrinks as the
+                // axis moves away from centre, so a stronger
+                // deflection repeats more often. A result of 0 is
+                // raised to 1 so the modulo below never divides by
+                // zero.
+                var progValue = Convert.ToInt32(5 - Math.Abs(deviceCenter - axisConfig.CurrentValue) / axis.deviceMax * 10);
+                if (progValue == 0)
+                {
+                    progValue = 1;
+                }
+
+                // triggerRepCount counts ticks spent outside the
+                // deadzone. NONE fires only on the first such tick,
+                // SLOW fires every 5th, MEDIUM every 3rd, FAST every
+                // tick, and PROGRESSIVE every progValue-th.
+                if ((axis.triggerRepeat == TRIGGER_REPEAT.NONE && axis.triggerRepCount == 0) ||
+                    (axis.triggerRepeat == TRIGGER_REPEAT.SLOW && axis.triggerRepCount % 5 == 0) ||
+                    (axis.triggerRepeat == TRIGGER_REPEAT.MEDIUM && axis.triggerRepCount % 3 == 0) ||
+                    (axis.triggerRepeat == TRIGGER_REPEAT.FAST && axis.triggerRepCount % 1 == 0) ||
+                    (axis.triggerRepeat == TRIGGER_REPEAT.PROGRESSIVE && axis.triggerRepCount % progValue == 0))
+                {
+                    if (axis.SimulatorEventName != null) // custom event name trigger mode
+                    {
+                        if (axis.attachedEvent == EVENTS.NO_EVENT) // script axis
+                        {
+                            axval.dValue = Math.Round(axval.dValue);
+                            // Repeat modes fire even when the rounded value has
+                            // not changed. Otherwise the repeat would stop after
+                            // the first call.
+                            if (axis.lastValue != axval.dValue || axis.triggerRepeat != TRIGGER_REPEAT.NONE)
+                            {
+                                axis.lastValue = axval.dValue;
+                                ScriptHandler.Instance._scriptFiFo.Enqueue(new ScriptCall(axval.dValue, axis.SimulatorEventName));
+                            }
+                        }
+                        else if (!axis.onChangeOnly || axis.lastValue != axval.dValue || axis.triggerRepeat != TRIGGER_REPEAT.NONE)
+                        {
+                            axis.lastValue = axval.dValue;
+                            // In trigger mode the event always carries 1, not
+                            // the axis position. The axis only decides when it
+                            // fires.
+                            Sim.TransmitClientEvent(SimConnect.SIMCONNECT_OBJECT_ID_USER,
+                                axis.attachedEvent, 1,
+                                NOTIFICATION_GROUPS.EVENT_GROUP,
+                                SIMCONNECT_EVENT_FLAG.DEFAULT);
+                        }
+                    }
+                    else if (axis.HasVirtualKey())
+                    {
+                        SendVirtualKeys(axis);
+
+                        if (axis.momentary)
+                        {
+                            ReleaseVirtualKeys(axis);
+                        }
+                    }
+                }
+
+                axis.triggerRepCount++;
+            }
+            else
+            {
+                // Leaving the deadzone-crossing region resets the
+                // repeat count, so the next push fires at once. Held
+                // (non-momentary) virtual keys are released here, and
+                // only here.
+                if (axis.triggerRepCount > 0)
+                {
+                    if (axis.HasVirtualKey() && !axis.momentary)
+                    {
+                        ReleaseVirtualKeys(axis);
+                    }
+
+                    axis.triggerRepCount = 0;
+                }
             }
         }
 

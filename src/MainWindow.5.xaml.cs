@@ -303,6 +303,11 @@ namespace TormeLia
 
         private void MouseHook_OnMouseAction(Helpers.MouseArgs _args)
         {
+            // The right button's release is the mouse yoke's (MouseHook_MouseAction), not a click.
+            if (_args.mCode == Helpers.MouseHook.WM_RBUTTONUP)
+            {
+                return;
+            }
             // Mouse events reuse the MIDI event pipeline; -9999 stands in the channel slot so they
             // never collide with a real MIDI channel, and eventType MOUSE marks them for the
             // mouse-specific handling.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
+using TormeLia.Helpers;
 using TormeLia.Scripting;
 using TormeLia.SimConnectDefinitions;
 using TormeLia.VoiceControl;
@@ -60,19 +61,8 @@ namespace TormeLia
                         midiEventList.Add(midiEvent);
                     }
 
-                    if (midiEvent.eventType == MidiEventType.NOTE_CC)
-                    {
-                        foreach (GlobalAxis axisConfig in midiAxisCfgs)
-                        {
-                            if (axisConfig.midiDeviceId == midiEvent.deviceId && axisConfig.midiChannel == midiEvent.midiChannel && axisConfig.midiEvent == midiEvent.eventId)
-                            {
-                                SendMidiAxis(axisConfig, midiEvent.eventData);
-                            }
-                        }
-                    }
-
                     // With channel priority the assignments of real devices leave the device id
-                    // out (GlobalHotkey.AssignmentId).
+                    // out (GlobalHotkey.AssignmentId, GlobalAxis.AssignmentId).
                     if (!(midiEvent is VoiceEvent) && midiEvent.deviceId >= 0 && profile.MidiChannelPriority)
                     {
                         eventId = midiEvent.ShortEventId();
@@ -80,6 +70,18 @@ namespace TormeLia
                     else
                     {
                         eventId = midiEvent.EventId();
+                    }
+
+                    if (midiEvent.eventType == MidiEventType.NOTE_CC)
+                    {
+                        foreach (GlobalAxis axisConfig in midiAxisCfgs)
+                        {
+                            // The axis id leaves out the encoder type that ends the event id.
+                            if (axisConfig.AssignmentId + midiEvent.encoderType == eventId)
+                            {
+                                SendMidiAxis(axisConfig, midiEvent.eventData);
+                            }
+                        }
                     }
                     // MIDI carries no action: 127 presses and any other value releases. Turns,
                     // mouse clicks and wheel steps are presses that expire.
@@ -121,7 +123,8 @@ namespace TormeLia
                 {
                     foreach (GlobalHotkey ghk in slowTurns)
                     {
-                        if (ghk.AssignmentId != eventId || ComboBlocks(ghk.combinedKey))
+                        // Simulator keys act through the simulator alone (simconnect_OnRecvEvent).
+                        if (ghk.AssignmentId != eventId || ghk.isSimKey || ComboBlocks(ghk.combinedKey))
                         {
                             continue;
                         }
@@ -152,7 +155,7 @@ namespace TormeLia
                     // Only a button that was pressed is released, whatever its combo does now.
                     foreach (GlobalHotkey ghk in activeButtonCfgs)
                     {
-                        if (ghk.repeatCounter > 0 && ghk.AssignmentIdUp == eventId)
+                        if (ghk.repeatCounter > 0 && ghk.AssignmentIdUp == eventId && !ghk.isSimKey)
                         {
                             ReleaseButton(ghk, inputEvent.timestamp);
                         }
@@ -161,10 +164,11 @@ namespace TormeLia
             }
 
             // Held buttons: inputs that send no release expire, long clicks fire once their
-            // timeout has passed, and the others repeat as their assignment says.
+            // timeout has passed, and the others repeat as their assignment says. Simulator keys
+            // repeat by the simulator's own repeat.
             foreach (GlobalHotkey ghk in activeButtonCfgs)
             {
-                if (ghk.repeatCounter == 0)
+                if (ghk.repeatCounter == 0 || ghk.isSimKey)
                 {
                     continue;
                 }
@@ -195,6 +199,19 @@ namespace TormeLia
                             SendVirtualKeys(ghk);
                         }
                     }
+                }
+            }
+
+            // Trigger-mode MIDI axes fire and repeat by tick from their last value, like the
+            // joystick axes in JoystickTimer_Tick, where a variable axis takes the value path
+            // unless the simulator is paused.
+            foreach (GlobalAxis axisConfig in midiAxisCfgs)
+            {
+                FlightSimAxis axis = axisConfig.assignedAxis;
+                if (Sim != null && axis != null && axis.TriggerMode && (axis.SimulatorVariableName == null || simpaused) && !ComboBlocks(axisConfig.combinedKey))
+                {
+                    axval.dValue = axis.Translate(axisConfig.CurrentValue);
+                    TriggerAxis(axisConfig, axis);
                 }
             }
         }
@@ -256,7 +273,8 @@ namespace TormeLia
 
         /// <summary>
         /// MIDI axes run 0 to 127 and are sent like joystick axes (JoystickTimer_Tick), without
-        /// trigger mode, the tiller rule and the merge of duplicate assignments.
+        /// the tiller rule and the merge of duplicate assignments. Trigger-mode event axes only
+        /// keep their value here; ProcessingTimer_Tick fires them (TriggerAxis).
         /// </summary>
         private void SendMidiAxis(GlobalAxis axisConfig, int value)
         {
@@ -280,7 +298,7 @@ namespace TormeLia
                 axis.lastValue = axval.dValue;
                 Sim.SetDataOnSimObject(axis.attachedDefinition, SimConnect.SIMCONNECT_OBJECT_ID_USER, SIMCONNECT_DATA_SET_FLAG.DEFAULT, axval);
             }
-            else if (axis.SimulatorEventName != null)
+            else if (axis.SimulatorEventName != null && !axis.TriggerMode)
             {
                 if (axis.attachedEvent == EVENTS.NO_EVENT) // script axis
                 {
@@ -417,13 +435,15 @@ namespace TormeLia
         /// <summary>
         /// The same toggle again switches mouse control off; another one switches to it. The five
         /// mouse axes are bound on each start, so they use ids of the current connection and start
-        /// from their rest positions.
+        /// from their rest positions. While a mode is on, MouseHook_MouseAction serves the mouse
+        /// buttons (re-centre and pause).
         /// </summary>
         private void ToggleMouseAction(MOUSE_ACTION action)
         {
             if (mouseYokeActive == action)
             {
                 mouseYokeActive = MOUSE_ACTION.NONE;
+                MouseHook.OnMouseAction -= MouseHook_MouseAction;
                 return;
             }
             currentMouseAxis = new MouseAxis();
@@ -431,6 +451,11 @@ namespace TormeLia
             var mousePos = GetMousePosition();
             lastMouseX = mousePos.X;
             lastMouseY = mousePos.Y;
+            if (mouseYokeActive == MOUSE_ACTION.NONE)
+            {
+                MouseHook.Start();
+                MouseHook.OnMouseAction += MouseHook_MouseAction;
+            }
             mouseYokeActive = action;
         }
 

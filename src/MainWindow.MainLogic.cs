@@ -479,6 +479,11 @@ namespace TormeLia
             // The handlers are removed before the new subscription. Since += only happens once per
             // call, each handler stays attached at most once.
             MouseHook.OnMouseAction -= MouseHook_OnMouseAction;
+            // The mouse yoke's buttons keep the hook running (ToggleMouseAction).
+            if (mouseYokeActive != MOUSE_ACTION.NONE)
+            {
+                MouseHook.Start();
+            }
             bool keyboardAssigned = true;
             KeyboardHook.Stop();
             KeyboardHook.OnKeyAction -= KeyboardHook_OnKeyAction;

@@ -19,16 +19,18 @@ namespace TormeLia.Helpers
     }
 
     /// <summary>
-    /// Global low-level mouse hook (WH_MOUSE_LL). Button presses and wheel turns are reported:
-    /// their handlers take every message as a click or a wheel step, so moves and button releases
-    /// are left out (the mouse yoke polls the cursor in the joystick timer). The hook runs on the
-    /// thread that calls Start, which must pump messages (the UI thread). Mouse input is only
-    /// watched, never swallowed.
+    /// Global low-level mouse hook (WH_MOUSE_LL). Button presses, wheel turns and the right
+    /// button's release are reported: the release is read by the mouse yoke's handler and skipped
+    /// by the input handlers, which take every other message as a click or a wheel step. Moves and
+    /// the other releases are left out (the mouse yoke polls the cursor in the joystick timer).
+    /// The hook runs on the thread that calls Start, which must pump messages (the UI thread).
+    /// Mouse input is only watched, never swallowed.
     /// </summary>
     public static class MouseHook
     {
         public const int WM_MOUSEWHEEL = (int)MouseMessages.WM_MOUSEWHEEL;
         public const int WM_MOUSEHWHEEL = (int)MouseMessages.WM_MOUSEHWHEEL;
+        public const int WM_RBUTTONUP = (int)MouseMessages.WM_RBUTTONUP;
 
         public delegate void MouseAction(MouseArgs _args);
         public static event MouseAction OnMouseAction;
@@ -90,7 +92,7 @@ namespace TormeLia.Helpers
         private static IntPtr HookCallback(int nCode, IntPtr wParam, IntPtr lParam)
         {
             MouseMessages msg = (MouseMessages)(int)wParam;
-            bool reported = msg == MouseMessages.WM_LBUTTONDOWN || msg == MouseMessages.WM_RBUTTONDOWN || msg == MouseMessages.WM_MBUTTONDOWN
+            bool reported = msg == MouseMessages.WM_LBUTTONDOWN || msg == MouseMessages.WM_RBUTTONDOWN || msg == MouseMessages.WM_RBUTTONUP || msg == MouseMessages.WM_MBUTTONDOWN
                 || msg == MouseMessages.WM_MOUSEWHEEL || msg == MouseMessages.WM_MOUSEHWHEEL || (int)msg == WM_XBUTTONDOWN;
             if (nCode >= 0 && reported && OnMouseAction != null)
             {
