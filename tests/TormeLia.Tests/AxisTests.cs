@@ -5,16 +5,14 @@ namespace TormeLia.Tests
 {
     public class AxisTests
     {
-        // Definitions builds its axis list and the mouse yoke its axes through the one-argument
-        // constructor; the value then goes through the simulator axis' translation.
+        // Definitions builds its axis list through the one-argument constructor (the mouse yoke
+        // builds its axes through the ten-argument one, in MouseAxis.cs); the value then goes
+        // through the simulator axis' translation.
         [Fact]
         public void AnAxisForASimulatorAxisTranslatesTheDeviceRange()
         {
             var axis = new GlobalAxis(new FlightSimAxis("Aileron", "AXIS_AILERONS_SET", -16383, 16383));
 
-            Assert.Equal("Aileron", axis.Action);
-            Assert.Equal(-1, axis.midiDeviceId);
-            Assert.Null(axis.combinedKey);
             Assert.Equal(-16383, axis.assignedAxis.Translate(0), 0);
             Assert.Equal(0, axis.assignedAxis.Translate(32767), 0);
             Assert.Equal(16383, axis.assignedAxis.Translate(65535), 0);

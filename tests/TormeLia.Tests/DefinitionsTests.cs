@@ -16,12 +16,17 @@ namespace TormeLia.Tests
         {
             Definitions profile = Definitions.Instance;
             string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
-            string[] saved = { profile.configFile, profile.deviceBlacklistFile, profile.customEvtDatabaseFile, profile.scriptsDatabaseFile, profile.lbVarMappingsFile };
+            // WriteXML writes these files and rotates the backups of the configuration and script
+            // databases in configPath; all of them go to a temporary folder.
+            string[] saved = { profile.configFile, profile.deviceBlacklistFile, profile.customEvtDatabaseFile, profile.scriptsDatabaseFile, profile.lbVarMappingsFile,
+                profile.configDatabaseFile, profile.configPath };
             profile.configFile = Path.Combine(dir, "config.xml");
             profile.deviceBlacklistFile = Path.Combine(dir, "blacklist.xml");
             profile.customEvtDatabaseFile = Path.Combine(dir, "events.xml");
             profile.scriptsDatabaseFile = Path.Combine(dir, "scripts.xml");
             profile.lbVarMappingsFile = Path.Combine(dir, "mappings.xml");
+            profile.configDatabaseFile = Path.Combine(dir, "database.xml");
+            profile.configPath = dir;
             try
             {
                 Guid id = Guid.NewGuid();
@@ -44,6 +49,8 @@ namespace TormeLia.Tests
                 profile.customEvtDatabaseFile = saved[2];
                 profile.scriptsDatabaseFile = saved[3];
                 profile.lbVarMappingsFile = saved[4];
+                profile.configDatabaseFile = saved[5];
+                profile.configPath = saved[6];
                 Directory.Delete(dir, true);
             }
         }

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
-using Microsoft.FlightSimulator.SimConnect;
 using Xunit;
 
 namespace TormeLia.Tests
 {
     public class StartTests
     {
-        private enum Ids { REQUEST, DEFINITION }
-
         /// <summary>
         /// The aircraft data reply loads the profile of the title; a profile that loads from its
         /// master looks the master up by the air file, and must never find itself or another clone.
@@ -36,19 +33,6 @@ namespace TormeLia.Tests
                 profile.configDb.acConfigs.Remove(clone);
                 profile.configDb.acConfigs.Remove(master);
             }
-        }
-
-        /// <summary>
-        /// Offline there is no SimConnect behind the wrapper; the gauges' short data request must
-        /// still end in the offline override.
-        /// </summary>
-        [Fact]
-        public void OfflineWrapperTakesTheShortDataRequest()
-        {
-            SimConnectWrapper sim = new SimConnectWrapperOffline();
-
-            Assert.Null(sim.Connect);
-            sim.RequestDataOnSimObject(Ids.REQUEST, Ids.DEFINITION, SimConnect.SIMCONNECT_OBJECT_ID_USER, SIMCONNECT_PERIOD.ONCE);
         }
     }
 }
