@@ -4044,7 +4044,7 @@ namespace TormeLia.Scripting
             {
                 SimVar svar = new SimVar();
                 svar.var = "(>" + p.ActivationLVar.Substring(1);
-                svar.value = p.Equals(active) ? 1d : 0d;
+                svar.value = p == active ? 1d : 0d;
                 lVarSetComm.ForceAddVar(svar);
             }
         }
