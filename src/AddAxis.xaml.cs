@@ -242,7 +242,7 @@ namespace TormeLia
                                     if (this.currentAxis == null)
                                         this.currentAxis = del.CloneToEmpty();
 
-                                    else
+                                    else if (del.assignedAxis != null)
                                     {
 
                                         // Joystick range as min, center, max: 0, 32767, 65535. The
@@ -296,7 +296,15 @@ namespace TormeLia
                     }
                     else if (activeJoystick.gamepad != null)
                     {
-                        State state = activeJoystick.gamepad.GetState();
+                        State state;
+                        try
+                        {
+                            state = activeJoystick.gamepad.GetState();
+                        }
+                        catch
+                        {
+                            continue;
+                        }
                         if (this.activeInput == INPUT_TYPE.COMBO_BUTTON && currentAxis != null)
                         {
                             // Unlike the DirectInput branch, this uses currently pressed buttons
@@ -447,8 +455,11 @@ namespace TormeLia
                                     else
                                     {
                                         // MIDI controls run 0 to 127 (7 bits), with 63 as center.
-                                        this.currentAxis.assignedAxis = del.assignedAxis.CloneTo(0, 63, 127);
-                                        this.currentAxis.Action = this.currentAxis.assignedAxis.Label;
+                                        if (del.assignedAxis != null)
+                                        {
+                                            this.currentAxis.assignedAxis = del.assignedAxis.CloneTo(0, 63, 127);
+                                            this.currentAxis.Action = this.currentAxis.assignedAxis.Label;
+                                        }
                                         this.currentAxis.SetMidiEvent(evt.deviceId, evt.midiChannel, evt.eventId);
                                     }
                                     this.SetAssignedBoxes(currentAxis);
@@ -848,6 +859,7 @@ namespace TormeLia
         private void cbJoysticks_DropDownClosed(object sender, EventArgs e)
         {
             this.isolatedJoystick = null;
+            KeyboardHook.Start();
             bLockDevice_Click(null, null);
         }
 
@@ -942,6 +954,7 @@ namespace TormeLia
                 this.isolatedJoystick = null;
                 this.bLockDevice.Foreground = new SolidColorBrush(Colors.Green);
                 this.cbJoysticks.SelectedIndex = 0;
+                KeyboardHook.Start();
             }
         }
 
@@ -1075,7 +1088,8 @@ namespace TormeLia
         private void BClearLabel_Click(object sender, RoutedEventArgs e)
         {
             this.tbLabel.Text = "";
-            this.currentAxis.Label = null;
+            if (this.currentAxis != null)
+                this.currentAxis.Label = null;
         }
     }
 }
