@@ -698,7 +698,18 @@ namespace TormeLia
             {
 
                 currentHotkey.upEvent = null;
-                currentHotkey.Action = null;
+                if (currentHotkey.downEvent == null)
+                {
+                    currentHotkey.Action = null;
+                }
+                else if (currentHotkey.downEvent.DisplayString != String.Empty)
+                {
+                    currentHotkey.Action = currentHotkey.downEvent.DisplayString;
+                }
+                else
+                {
+                    currentHotkey.Action = currentHotkey.downEvent.Description;
+                }
             }
             else
             {
