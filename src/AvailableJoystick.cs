@@ -72,7 +72,7 @@ namespace TormeLia
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return DisplayText.GetHashCode();
         }
 
         public int CompareTo(AvailableJoystick other)
