@@ -351,7 +351,15 @@ namespace TormeLia
                             // poll gamepads
                             else if (aj.gamepad != null)
                             {
-                                State state = aj.gamepad.GetState();
+                                State state;
+                                try
+                                {
+                                    state = aj.gamepad.GetState();
+                                }
+                                catch
+                                {
+                                    continue;
+                                }
 
                                 if (activeInput == ChangeAxis.INPUT_TYPE.COMBO_BUTTON)
                                 {
@@ -508,7 +516,7 @@ namespace TormeLia
                                     currentAxis.combinedKey.SetMidiEvent(me.deviceId, me.midiChannel, me.eventId, me.encoderType, false);
                                     tbShiftJoyControl.Text = currentAxis.combinedKey.Assigned;
                                 }
-                                else if (cbActions.SelectedItem != null)
+                                else if (cbActions.SelectedItem != null && ((GlobalAxis)cbActions.SelectedItem).assignedAxis != null)
                                 {
                                     GlobalAxis selectedAction = (GlobalAxis)cbActions.SelectedItem;
                                     if (currentAxis == null)
@@ -545,10 +553,13 @@ namespace TormeLia
                                 else
                                 {
                                     currentAxis.SetMidiEvent(me.deviceId, me.midiChannel, me.eventId);
-                                    currentAxis.assignedAxis.deadzone = 0;
-                                    currentAxis.assignedAxis.deviceMin = 0;
-                                    currentAxis.assignedAxis.deviceCenter = 63;
-                                    currentAxis.assignedAxis.deviceMax = 127;
+                                    if (currentAxis.assignedAxis != null)
+                                    {
+                                        currentAxis.assignedAxis.deadzone = 0;
+                                        currentAxis.assignedAxis.deviceMin = 0;
+                                        currentAxis.assignedAxis.deviceCenter = 63;
+                                        currentAxis.assignedAxis.deviceMax = 127;
+                                    }
                                     SetAssignedBoxes(currentAxis);
                                 }
                             }
@@ -969,6 +980,7 @@ namespace TormeLia
         private void cbJoysticks_DropDownClosed(object sender, EventArgs e)
         {
             this.isolatedJoystick = null;
+            KeyboardHook.Start();
             bLockDevice_Click(null, null);
         }
 
@@ -1211,6 +1223,7 @@ namespace TormeLia
             else
             {
                 this.isolatedJoystick = null;
+                KeyboardHook.Start();
                 this.bLockDevice.Foreground = new SolidColorBrush(Colors.Green);
                 this.cbJoysticks.SelectedIndex = 0;
             }
