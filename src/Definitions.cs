@@ -1209,8 +1209,16 @@ namespace TormeLia
             }
         }
 
-        public void UpdateScript(string oldScriptId, Script newScr)
+        public Boolean UpdateScript(string oldScriptId, Script newScr)
         {
+            // A new id already used by another script is refused before anything is removed.
+            foreach (Script e in this.UserScripts)
+            {
+                if (!e.scriptId.ToLower().Equals(oldScriptId.ToLower()) && e.scriptId.ToLower().Equals(newScr.scriptId.ToLower()))
+                {
+                    return false;
+                }
+            }
             foreach (Script e in this.UserScripts)
             {
                 if (e.scriptId.ToLower().Equals(oldScriptId.ToLower()))
@@ -1296,6 +1304,7 @@ namespace TormeLia
                     }
                 }
             }
+            return true;
         }
 
         /// <summary>

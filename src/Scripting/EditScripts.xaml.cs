@@ -282,7 +282,13 @@ namespace TormeLia.Scripting
                     return;
                 }
                 this.newScr = new Script() { label = this.tbScriptname.Text, group = this.cbScriptgroup.Text, script = this.tbScript.Text.Replace('·', ' '), edition = this.SerializeEdition() };
-                Definitions.Instance.UpdateScript(this.currentScript.scriptId, this.newScr);
+                if (!Definitions.Instance.UpdateScript(this.currentScript.scriptId, this.newScr))
+                {
+                    TimedMessageBox mb = new TimedMessageBox("Duplicate script name, please choose another one!", 3);
+                    mb.Owner = this;
+                    mb.ShowDialog();
+                    return;
+                }
                 this.currentScript = this.newScr;
                 this.bInsertScriptVar.IsEnabled = true;
                 TimedMessageBox tmb = new TimedMessageBox("Script updated", 2);
