@@ -87,8 +87,8 @@ namespace TormeLia.EPM
 
         /// <summary>
         /// Depth-first search for the first subkey that holds the EPM value, opened writable so
-        /// Apply can set it. The loop returns on the first subkey it can open, so siblings are
-        /// tried only when opening throws, for example without write access.
+        /// Apply can set it. Later siblings are tried when a subtree holds no match or opening
+        /// throws, for example without write access.
         /// </summary>
         private RegistryKey HandleVIDrecursive(RegistryKey masterKey)
         {
@@ -105,7 +105,11 @@ namespace TormeLia.EPM
                     }
                     else
                     {
-                        return HandleVIDrecursive(masterKey.OpenSubKey(s));
+                        RegistryKey found = HandleVIDrecursive(masterKey.OpenSubKey(s));
+                        if (found != null)
+                        {
+                            return found;
+                        }
                     }
                 }
                 catch
