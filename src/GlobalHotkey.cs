@@ -202,8 +202,8 @@ namespace TormeLia {
         }
 
         public void SetKey(System.Windows.Forms.Keys key) {
-            // if we already have a joystick button assigned, remove it
-            if (joystickButton >= 0) {
+            // if we already have a joystick button or hat assigned, remove it
+            if (joystickButton >= 0 || !joystickGuid.Equals(Guid.Empty)) {
                 joystickGuid = Guid.Empty;
                 joystickButton = -1;
                 joystickPovControl = -1;
@@ -358,6 +358,7 @@ namespace TormeLia {
         public void Reset() {
             // restore the saved settings
             assignedKeys.Clear();
+            if (oldAssignedKeys != null) assignedKeys.AddRange(oldAssignedKeys);
             joystickGuid = oldjoystickGuid;
             joystickName = oldjoystickName;
             joystickButton = oldjoystickButton;
@@ -539,6 +540,9 @@ namespace TormeLia {
             foreach (System.Windows.Forms.Keys k in assignedKeys) {
                 switch (k) {
                     case System.Windows.Forms.Keys.Alt:
+                    case System.Windows.Forms.Keys.Menu:
+                    case System.Windows.Forms.Keys.LMenu:
+                    case System.Windows.Forms.Keys.RMenu:
                         if (def.Length == 0) {
                             def = "Alt";
                         } else {
@@ -546,6 +550,8 @@ namespace TormeLia {
                         }
                         continue;
                     case System.Windows.Forms.Keys.LControlKey:
+                    case System.Windows.Forms.Keys.ControlKey:
+                    case System.Windows.Forms.Keys.RControlKey:
                         if (def.Length == 0) {
                             def = "Ctrl";
                         } else {
@@ -553,6 +559,8 @@ namespace TormeLia {
                         }
                         continue;
                     case System.Windows.Forms.Keys.LShiftKey:
+                    case System.Windows.Forms.Keys.ShiftKey:
+                    case System.Windows.Forms.Keys.RShiftKey:
                         if (def.Length == 0) {
                             def = "Shift";
                         } else {
@@ -566,6 +574,13 @@ namespace TormeLia {
                             def += "+VK_LWIN";
                         }
                         continue;
+                    case System.Windows.Forms.Keys.RWin:
+                        if (def.Length == 0) {
+                            def = "VK_RWIN";
+                        } else {
+                            def += "+VK_RWIN";
+                        }
+                        continue;
                     default:
                         continue;
                 }
@@ -574,6 +589,19 @@ namespace TormeLia {
             // handle the rest
             foreach (System.Windows.Forms.Keys k in assignedKeys) {
                 switch (k) {
+                    case System.Windows.Forms.Keys.Alt:
+                    case System.Windows.Forms.Keys.Menu:
+                    case System.Windows.Forms.Keys.LMenu:
+                    case System.Windows.Forms.Keys.RMenu:
+                    case System.Windows.Forms.Keys.ControlKey:
+                    case System.Windows.Forms.Keys.LControlKey:
+                    case System.Windows.Forms.Keys.RControlKey:
+                    case System.Windows.Forms.Keys.ShiftKey:
+                    case System.Windows.Forms.Keys.LShiftKey:
+                    case System.Windows.Forms.Keys.RShiftKey:
+                    case System.Windows.Forms.Keys.LWin:
+                    case System.Windows.Forms.Keys.RWin:
+                        continue;
                     case System.Windows.Forms.Keys.Return:
                         szNonModifier = "Enter";
                         break;
