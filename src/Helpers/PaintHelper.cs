@@ -85,9 +85,8 @@ namespace TormeLia.Helpers
                     heading += i.ToString("D2") + "     ";
                 }
                 heading = "0     " + heading + " 0";
-                // This overload always uses centre (234, 234) and radius 208, whatever the bitmap
-                // size.
-                DrawText(g, font, heading);
+                // Labels sit around the ring centre, pushed out from the outer tick radius.
+                DrawText(g, font, heading, new Point(425 + 24, 425 + 24), 420);
             }
 
             b.Save("MfdHeadingHR.png", ImageFormat.Png);
@@ -200,10 +199,14 @@ namespace TormeLia.Helpers
         //draw inner
         private void DrawText(Graphics g, Font font, string text)
         {
+            DrawText(g, font, text, new Point(234, 234), 208);
+        }
+
+        private void DrawText(Graphics g, Font font, string text, Point Center, int RadiusOffset)
+        {
             // Index 0 sits at the top and characters advance clockwise. Each glyph is pushed out
             // by its own height so it clears the tick ring.
-            Point Center = new Point(234, 234);
-            int RadiusOffset = 208;  // the radius should be smaller if the Glyphs height is positive
+            // the radius should be smaller if the Glyphs height is positive
 
             for (int i = 0; i < text.Length; ++i)
             {
