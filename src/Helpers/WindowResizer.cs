@@ -51,7 +51,7 @@ namespace TormeLia.Helpers
                     foreach (ColumnDefinition coldef in grid.ColumnDefinitions)
                     {
                         // Star sizes are proportional and need no scaling.
-                        if (coldef.Width.IsStar == false)
+                        if (coldef.Width.IsStar == false && coldef.Width.IsAuto == false)
                         {
                             coldef.Width = new GridLength(coldef.Width.Value * factor);
                         }
@@ -62,7 +62,7 @@ namespace TormeLia.Helpers
                 {
                     foreach (RowDefinition rowdef in grid.RowDefinitions)
                     {
-                        if (rowdef.Height.IsStar == false)
+                        if (rowdef.Height.IsStar == false && rowdef.Height.IsAuto == false)
                         {
                             rowdef.Height = new GridLength(rowdef.Height.Value * factor);
                         }
@@ -111,7 +111,7 @@ namespace TormeLia.Helpers
                 bord.Width = bord.Width * factor;
                 bord.Height = bord.Height * factor;
                 resizeUIElement(bord.Child, factor, wind);
-                bord.Margin = new Thickness(bord.Margin.Left * factor, bord.Margin.Top * factor, bord.Margin.Bottom * factor, bord.Margin.Right * factor);
+                bord.Margin = new Thickness(bord.Margin.Left * factor, bord.Margin.Top * factor, bord.Margin.Right * factor, bord.Margin.Bottom * factor);
             }
             if (ele is ScrollViewer)
             {
@@ -122,7 +122,7 @@ namespace TormeLia.Helpers
                 {
                     resizeUIElement((UIElement)view.Content, factor, wind);
                 }
-                view.Margin = new Thickness(view.Margin.Left * factor, view.Margin.Top * factor, view.Margin.Bottom * factor, view.Margin.Right * factor);
+                view.Margin = new Thickness(view.Margin.Left * factor, view.Margin.Top * factor, view.Margin.Right * factor, view.Margin.Bottom * factor);
             }
             if (ele is StackPanel)
             {
@@ -133,7 +133,7 @@ namespace TormeLia.Helpers
                 {
                     resizeUIElement(child, factor, wind);
                 }
-                stack.Margin = new Thickness(stack.Margin.Left * factor, stack.Margin.Top * factor, stack.Margin.Bottom * factor, stack.Margin.Right * factor);
+                stack.Margin = new Thickness(stack.Margin.Left * factor, stack.Margin.Top * factor, stack.Margin.Right * factor, stack.Margin.Bottom * factor);
             }
             if (ele is ComboBox)
             {
@@ -141,7 +141,7 @@ namespace TormeLia.Helpers
                 combo.Width = combo.Width * factor;
                 combo.Height = combo.Height * factor;
                 combo.FontSize = combo.FontSize * factor;
-                combo.Margin = new Thickness(combo.Margin.Left * factor, combo.Margin.Top * factor, combo.Margin.Bottom * factor, combo.Margin.Right * factor);
+                combo.Margin = new Thickness(combo.Margin.Left * factor, combo.Margin.Top * factor, combo.Margin.Right * factor, combo.Margin.Bottom * factor);
                 // The tooltip must be a ToolTip object. Other tooltip content fails this cast.
                 if (combo.ToolTip != null)
                 {
@@ -153,7 +153,7 @@ namespace TormeLia.Helpers
                 System.Windows.Controls.Canvas canv = (System.Windows.Controls.Canvas)ele;
                 canv.Width = canv.Width * factor;
                 canv.Height = canv.Height * factor;
-                canv.Margin = new Thickness(canv.Margin.Left * factor, canv.Margin.Top * factor, canv.Margin.Bottom * factor, canv.Margin.Right * factor);
+                canv.Margin = new Thickness(canv.Margin.Left * factor, canv.Margin.Top * factor, canv.Margin.Right * factor, canv.Margin.Bottom * factor);
                 foreach (UIElement child in canv.Children)
                 {
                     resizeUIElement(child, factor, wind);
@@ -165,7 +165,7 @@ namespace TormeLia.Helpers
                 elem.Width = elem.Width * factor;
                 elem.Height = elem.Height * factor;
                 elem.FontSize = elem.FontSize * factor;
-                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Bottom * factor, elem.Margin.Right * factor);
+                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Right * factor, elem.Margin.Bottom * factor);
 
                 // The resources must be DataTemplates. Factor 1.0 or below selects the normal one.
                 var largeCheckbox = wind?.TryFindResource("LargeCheckbox");
@@ -193,7 +193,7 @@ namespace TormeLia.Helpers
                 treeview.Width = treeview.Width * factor;
                 treeview.Height = treeview.Height * factor;
                 treeview.FontSize = treeview.FontSize * factor;
-                treeview.Margin = new Thickness(treeview.Margin.Left * factor, treeview.Margin.Top * factor, treeview.Margin.Bottom * factor, treeview.Margin.Right * factor);
+                treeview.Margin = new Thickness(treeview.Margin.Left * factor, treeview.Margin.Top * factor, treeview.Margin.Right * factor, treeview.Margin.Bottom * factor);
             }
             if (ele is Button)
             {
@@ -205,7 +205,7 @@ namespace TormeLia.Helpers
                 {
                     resizeUIElement((UIElement)elem.Content, factor, wind);
                 }
-                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Bottom * factor, elem.Margin.Right * factor);
+                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Right * factor, elem.Margin.Bottom * factor);
             }
             if (ele is Label)
             {
@@ -213,7 +213,7 @@ namespace TormeLia.Helpers
                 elem.Width = elem.Width * factor;
                 elem.Height = elem.Height * factor;
                 elem.FontSize = elem.FontSize * factor;
-                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Bottom * factor, elem.Margin.Right * factor);
+                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Right * factor, elem.Margin.Bottom * factor);
             }
             if (ele is TextBlock)
             {
@@ -221,7 +221,7 @@ namespace TormeLia.Helpers
                 elem.Width = elem.Width * factor;
                 elem.Height = elem.Height * factor;
                 elem.FontSize = elem.FontSize * factor;
-                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Bottom * factor, elem.Margin.Right * factor);
+                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Right * factor, elem.Margin.Bottom * factor);
             }
             if (ele is TextBox)
             {
@@ -229,7 +229,7 @@ namespace TormeLia.Helpers
                 elem.Width = elem.Width * factor;
                 elem.Height = elem.Height * factor;
                 elem.FontSize = elem.FontSize * factor;
-                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Bottom * factor, elem.Margin.Right * factor);
+                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Right * factor, elem.Margin.Bottom * factor);
             }
             if (ele is System.Windows.Controls.CheckBox)
             {
@@ -250,7 +250,7 @@ namespace TormeLia.Helpers
                     elem.RenderTransform = null;
                 }
 
-                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Bottom * factor, elem.Margin.Right * factor);
+                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Right * factor, elem.Margin.Bottom * factor);
             }
             if (ele is System.Windows.Controls.RadioButton)
             {
@@ -267,7 +267,7 @@ namespace TormeLia.Helpers
                     elem.RenderTransform = null;
                 }
 
-                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Bottom * factor, elem.Margin.Right * factor);
+                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Right * factor, elem.Margin.Bottom * factor);
             }
 
             if (ele is System.Windows.Controls.Image)
@@ -276,7 +276,7 @@ namespace TormeLia.Helpers
                 elem.Width = elem.Width * factor;
                 elem.Height = elem.Height * factor;
 
-                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Bottom * factor, elem.Margin.Right * factor);
+                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Right * factor, elem.Margin.Bottom * factor);
             }
 
             if (ele is System.Windows.Shapes.Rectangle)
@@ -285,7 +285,7 @@ namespace TormeLia.Helpers
                 elem.Width = elem.Width * factor;
                 elem.Height = elem.Height * factor;
 
-                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Bottom * factor, elem.Margin.Right * factor);
+                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Right * factor, elem.Margin.Bottom * factor);
             }
 
             if (ele is System.Windows.Shapes.Polygon)
@@ -302,7 +302,7 @@ namespace TormeLia.Helpers
                 }
                 elem.Points = pc;
 
-                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Bottom * factor, elem.Margin.Right * factor);
+                elem.Margin = new Thickness(elem.Margin.Left * factor, elem.Margin.Top * factor, elem.Margin.Right * factor, elem.Margin.Bottom * factor);
             }
 
             if (ele is UserControl)
