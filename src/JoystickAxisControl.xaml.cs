@@ -614,6 +614,7 @@ namespace TormeLia
                     det.center += Convert.ToInt32(shiftx * 200);
                 }
                 local.Points = GetDetentPoints(det);
+                profile.configChanged = true;
             }
         }
         private void D_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
@@ -642,6 +643,7 @@ namespace TormeLia
                 if (det.width > 500) det.width -= 100;
             }
             local.Points = GetDetentPoints(det);
+            profile.configChanged = true;
             e.Handled = true;
         }
         private void Detent_MouseRightButtonDown(object sender, MouseButtonEventArgs e)
