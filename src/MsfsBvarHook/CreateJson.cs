@@ -21,7 +21,7 @@ namespace TormeLia.MsfsBvarHook
             if (File.Exists(layJsonPath))
                 File.Delete(layJsonPath);
 
-            int rootPathLen = root.FullName.Length;
+            int rootPathLen = root.FullName.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar).Length;
             DateTime epoch = new DateTime(1970, 1, 1);
 
             Layout lay = new Layout();
