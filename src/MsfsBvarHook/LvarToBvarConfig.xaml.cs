@@ -226,6 +226,13 @@ namespace TormeLia.MsfsBvarHook
             // out of the file, so it can be included as a plain behaviour fragment.
             XmlSerializerNamespaces xmlnamespace = new XmlSerializerNamespaces(new XmlQualifiedName[] { XmlQualifiedName.Empty });
             XmlSerializer xmlserializer = new XmlSerializer(typeof(BvarHookTemplate));
+            if (melbetraTemplateFile == null)
+            {
+                DirectoryInfo modelBehaviorDefsFolder = new DirectoryInfo(Path.Combine(melbetraPackageFolder.FullName, "ModelBehaviorDefs"));
+                if (!modelBehaviorDefsFolder.Exists)
+                    modelBehaviorDefsFolder.Create();
+                melbetraTemplateFile = new FileInfo(Path.Combine(modelBehaviorDefsFolder.FullName, "MELBETRA_Lvar_To_Bvar.xml"));
+            }
             using (StreamWriter sw = new StreamWriter(melbetraTemplateFile.FullName, false))
             using (XmlWriter writer = XmlWriter.Create(sw, xMLWriterSettings))
             {
@@ -801,6 +808,7 @@ namespace TormeLia.MsfsBvarHook
                 varTree.Close();
 
             currentBox = this.tbBVarSet;
+            tbScriptCaret = currentBox.CaretIndex;
             // The picker flags for set and get differ only in the last two arguments, which choose
             // which BVar kind is offered.
             VariableTree newTree = new VariableTree(false, false, true, false, false, false, true);
@@ -819,6 +827,7 @@ namespace TormeLia.MsfsBvarHook
                 varTree.Close();
 
             currentBox = tbBVarGet;
+            tbScriptCaret = currentBox.CaretIndex;
             VariableTree newTree = new VariableTree(false, false, true, false, false, true, false);
             newTree.OnItemSelected += new VariableTree.ItemSelected(VarTree_OnItemSelected);
             newTree.Closed += VarTree_Closed;
