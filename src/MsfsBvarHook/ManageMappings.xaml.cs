@@ -111,6 +111,7 @@ namespace TormeLia.MsfsBvarHook
             {
                 AcfgMapping pm1 = (AcfgMapping)(lbAcConfigs.SelectedItem);
                 pm1.prof = null;
+                doneSomething = true;
 
                 // The lists do not raise change notifications, so setting ItemsSource to null and
                 // back makes the list boxes re-read every item's text.
@@ -132,6 +133,7 @@ namespace TormeLia.MsfsBvarHook
                 AcfgMapping pm1 = (AcfgMapping)(lbAcConfigs.SelectedItem);
                 BVarMappingProfile bm = (BVarMappingProfile)(lbBvarProfs.SelectedItem);
                 pm1.prof = bm;
+                doneSomething = true;
 
                 // Rebinds so the changed mapping shows in the list.
                 lbBvarProfs.ItemsSource = null;
