@@ -1059,7 +1059,7 @@ namespace TormeLia
         {
             double num2 = dblStack.Pop();
             double num1 = dblStack.Pop();
-            dblStack.Push(System.Math.Log(num2,num1));
+            dblStack.Push(System.Math.Log(num1,num2));
         }
 
         /// <summary>
@@ -2249,7 +2249,7 @@ namespace TormeLia
 
                     int index2 = tmpStr.IndexOf("%", index1 + 1);
                     // skip any non percent escapes
-                    if (tmpStr.Length > index2 + 1 && tmpStr[index2 + 1] != '!' && tmpStr[index2 + 1] != '{')
+                    if (tmpStr.Length > index2 + 1 && tmpStr[index2 + 1] != '!' && tmpStr[index2 + 1] != '{' && tmpStr.IndexOf("%", index2 + 1) > index2)
                     {
                         index2 = tmpStr.IndexOf("%", index2 + 1);
                     }
