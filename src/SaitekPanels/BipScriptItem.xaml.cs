@@ -85,6 +85,7 @@ namespace TormeLia.SaitekPanels
             while (t > 0)
             {
                 int x = txt.IndexOf(")", t);
+                if (x < 0) break;
                 try
                 {
                     string str = "";
@@ -123,9 +124,9 @@ namespace TormeLia.SaitekPanels
         private void TbCondition_TextChanged(object sender, TextChangedEventArgs e)
         {
             int c = tbCondition.CaretIndex;
-            // Shows spaces and ")(" joins as "·" so token breaks stay visible; the caret is
+            // Shows spaces as "·" and puts a "·" inside ")(" joins so token breaks stay visible; the caret is
             // restored because setting Text moves it.
-            tbCondition.Text = tbCondition.Text.Replace("  ", "·").Replace(" ", "·").Replace(")(", "·");
+            tbCondition.Text = tbCondition.Text.Replace("  ", "·").Replace(" ", "·").Replace(")(", ")·(");
             tbCondition.CaretIndex = c;
         }
     }
