@@ -246,6 +246,7 @@ namespace TormeLia.SaitekPanels.DirectOutputAPI {
 										#region gauge image
 
 										Bitmap bitImg = ImageManager.Instance.GetImage(IMAGE_REQUESTER.HARDWARE_FIP, element.Image.Name);
+										Bitmap cachedImg = bitImg;
 										Vector imgDir = new Vector(1, 0); // east pointing
 										if (element.Image.PointsTo != null) {
 											if (element.Image.PointsTo.ToLower().Equals("east")) {
@@ -455,7 +456,11 @@ namespace TormeLia.SaitekPanels.DirectOutputAPI {
 												mOffX = mOffX + Convert.ToInt32(element.MaskImage.Axis.X);
 												mOffY = mOffY - Convert.ToInt32(element.MaskImage.Axis.Y);
 											}
-											bitImg = MaskImage(bitImg, mOffX, mOffY, element.MaskImage);
+											Bitmap maskedImg = MaskImage(bitImg, mOffX, mOffY, element.MaskImage);
+											if (bitImg != cachedImg) {
+												bitImg.Dispose();
+											}
+											bitImg = maskedImg;
 
 										} else { // image or image and rotate
 
@@ -543,6 +548,9 @@ namespace TormeLia.SaitekPanels.DirectOutputAPI {
 										try {
 											gr.DrawImage(bitImg, left, top, bitImg.Width, bitImg.Height);
 										} catch { }
+										if (bitImg != cachedImg) {
+											bitImg.Dispose();
+										}
 
 										#endregion
 									}
@@ -731,6 +739,9 @@ namespace TormeLia.SaitekPanels.DirectOutputAPI {
 					} catch { }
 					// Skips past "%!", the format and the closing '!'.
 					offsetCopied = offset2 + 3 + stringFormat.Length;
+				} else {
+					retval = retval + "%";
+					offsetCopied = offset + 1;
 				}
 				if (offsetCopied < strRPN.Length) {
 					offset = strRPN.IndexOf('%', offsetCopied);
@@ -738,9 +749,12 @@ namespace TormeLia.SaitekPanels.DirectOutputAPI {
 					offset = -1;
 				}
 			}
-			// When nothing was formatted, the raw RPN text is shown unchanged.
+			if (offsetCopied < strRPN.Length) {
+				retval = retval + strRPN.Substring(offsetCopied);
+			}
+			// When nothing was formatted, the RPN text with string variables substituted is shown.
 			if (retval.Length == 0) {
-				retval = val.RPN;
+				retval = strRPN;
 			}
 			return retval;
 		}
