@@ -138,9 +138,10 @@ namespace TormeLia.SaitekPanels
                 scr.label = tbScriptname.Text;
                 scr.group = "Saitek BIP scripts";
                 scr.script = txt.Replace("·", " ").Trim();
-                // Replaced by the label it had when loaded, so renaming in the name box takes
+                newScr = scr;
+                // Replaced under the id it had when loaded, so renaming in the name box takes
                 // effect here.
-                Definitions.Instance.UpdateScript(currentScript.label, scr);
+                Definitions.Instance.UpdateScript(currentScript.scriptId, scr);
                 TimedMessageBox tmb = new TimedMessageBox("Script updated", 2);
                 tmb.Closed += Tmb_Closed;
                 tmb.Owner = this;
