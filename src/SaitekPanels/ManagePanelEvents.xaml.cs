@@ -131,9 +131,9 @@ namespace TormeLia.SaitekPanels
                     {
                         if (child.IsSelected)
                         {
-                            // Takes the text before the last colon, so a description that itself
-                            // has a colon still yields the event name.
-                            string evt = child.Header.ToString().Substring(0, child.Header.ToString().LastIndexOf(":"));
+                            // Takes the text before the first ": " separator, so a description that
+                            // itself has a colon still yields the event name.
+                            string evt = child.Header.ToString().Substring(0, child.Header.ToString().IndexOf(": "));
                             foreach (FlightSimEvent item2 in FlightSimEventList.Instance.simEvents)
                             {
                                 if (item2.SimulatorEventName.Equals(evt))
