@@ -478,7 +478,7 @@ namespace TormeLia.SaitekPanels
             // Non-negative values are passed through unchanged.
             if (val >= 0)
                 return Convert.ToUInt32(val);
-            return Convert.ToUInt32(0xFFFFFFFF + (Convert.ToInt64(val)));
+            return Convert.ToUInt32(0x100000000L + (Convert.ToInt64(val)));
         }
 
         // Sets a simulator variable to the value coming from a panel.
@@ -678,9 +678,6 @@ namespace TormeLia.SaitekPanels
         // Binds a simulator variable to a local identifier to make things faster.
         private void BindDefinition(SaitekFlightSimVariable simVar)
         {
-            // Placeholder.
-            simVar.SimulatorVariableName = "";
-
             DEFINITIONS returnedDef;
             if (definitionCache.TryGetValue(simVar.SimulatorVariableName, out returnedDef))
                 simVar.attachedDefinition = returnedDef;
@@ -1058,10 +1055,10 @@ namespace TormeLia.SaitekPanels
                         dataStore.engine2Deice = u.engineDeice_2 > 0;
                         dataStore.engine3Deice = u.engineDeice_3 > 0;
                         dataStore.engine4Deice = u.engineDeice_4 > 0;
-                        dataStore.cowlFlap1Open = u.cowlFlapOpen_1 == 0 ? true : false;
-                        dataStore.cowlFlap2Open = u.cowlFlapOpen_2 == 0 ? true : false;
-                        dataStore.cowlFlap3Open = u.cowlFlapOpen_3 == 0 ? true : false;
-                        dataStore.cowlFlap4Open = u.cowlFlapOpen_4 == 0 ? true : false;
+                        dataStore.cowlFlap1Open = u.cowlFlapOpen_1 > 0 ? true : false;
+                        dataStore.cowlFlap2Open = u.cowlFlapOpen_2 > 0 ? true : false;
+                        dataStore.cowlFlap3Open = u.cowlFlapOpen_3 > 0 ? true : false;
+                        dataStore.cowlFlap4Open = u.cowlFlapOpen_4 > 0 ? true : false;
                         dataStore.pitotHeat = u.pitotHeat > 0;
                         dataStore.panelLights = u.panelLights > 0;
                         dataStore.beaconLights = u.beaconLights > 0;
