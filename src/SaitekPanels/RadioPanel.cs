@@ -533,7 +533,7 @@ namespace TormeLia.SaitekPanels
             if ((NewInputs & ((int)rpb)) > 0)
             {
                 LastRotUp[Rotary] = CurrentTime;
-                RotSpeedCounter[Rotary]++;
+                RotSpeedCounter[(Rotary < 2) ? 0 : 1]++;
                 TriggerRotUp[Rotary] = true;
             }
             if (TriggerRotUp[Rotary] && ((NewInputs & ((int)rpb)) == 0))
@@ -860,7 +860,7 @@ namespace TormeLia.SaitekPanels
             if ((NewInputs & ((int)rpb)) > 0)
             {
                 LastRotDown[Rotary] = CurrentTime;
-                RotSpeedCounter[Rotary]++;
+                RotSpeedCounter[(Rotary < 2) ? 0 : 1]++;
                 TriggerRotDown[Rotary] = true;
             }
             if (TriggerRotDown[Rotary] && ((NewInputs & ((int)rpb)) == 0))
@@ -1469,9 +1469,9 @@ namespace TormeLia.SaitekPanels
 
         /// <summary>
         /// Only index 0 is refreshed here and only index 1 by the other timer. RotSpeed is read as
-        /// RotSpeed[selector], where selector is 0 or 1, while clicks are counted per encoder index
-        /// 0 to 3. So only the inner encoder of panel half 1 (index 0) and the outer encoder of
-        /// panel half 1 (index 1) feed the speed values.
+        /// RotSpeed[selector], where selector is 0 or 1, and clicks are counted per panel half:
+        /// index 0 for encoders 0 and 1, index 1 for encoders 2 and 3. So both encoders of each
+        /// half feed that half's speed value.
         /// </summary>
         private void TimerRotSpeedZero_Elapsed(object sender, ElapsedEventArgs e)
         {
