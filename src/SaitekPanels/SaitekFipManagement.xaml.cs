@@ -310,67 +310,67 @@ namespace TormeLia.SaitekPanels
         }
 
         /// <summary>
-        /// Needs currentGauge to be set. These handlers also fire while a gauge's values are being
+        /// Write into currentGauge only when it is set. These handlers also fire while a gauge's values are being
         /// loaded.
         /// </summary>
         private void TbName1_TextChanged(object sender, TextChangedEventArgs e)
         {
-            currentGauge.buttons[0].Name = tbName1.Text;   
+            if (currentGauge != null) currentGauge.buttons[0].Name = tbName1.Text;   
         }
 
         private void TbName2_TextChanged(object sender, TextChangedEventArgs e)
         {
-            currentGauge.buttons[1].Name = tbName2.Text;
+            if (currentGauge != null) currentGauge.buttons[1].Name = tbName2.Text;
         }
 
         private void TbName3_TextChanged(object sender, TextChangedEventArgs e)
         {
-            currentGauge.buttons[2].Name = tbName3.Text;
+            if (currentGauge != null) currentGauge.buttons[2].Name = tbName3.Text;
         }
 
         private void TbName4_TextChanged(object sender, TextChangedEventArgs e)
         {
-            currentGauge.buttons[3].Name = tbName4.Text;
+            if (currentGauge != null) currentGauge.buttons[3].Name = tbName4.Text;
         }
 
         private void TbName5_TextChanged(object sender, TextChangedEventArgs e)
         {
-            currentGauge.buttons[4].Name = tbName5.Text;
+            if (currentGauge != null) currentGauge.buttons[4].Name = tbName5.Text;
         }
 
         private void TbName6_TextChanged(object sender, TextChangedEventArgs e)
         {
-            currentGauge.buttons[5].Name = tbName6.Text;
+            if (currentGauge != null) currentGauge.buttons[5].Name = tbName6.Text;
         }
 
         private void TbEvent1_TextChanged(object sender, TextChangedEventArgs e)
         {
-            currentGauge.buttons[0].Event = tbEvent1.Text;
+            if (currentGauge != null) currentGauge.buttons[0].Event = tbEvent1.Text;
         }
 
         private void TbEvent2_TextChanged(object sender, TextChangedEventArgs e)
         {
-            currentGauge.buttons[1].Event = tbEvent2.Text;
+            if (currentGauge != null) currentGauge.buttons[1].Event = tbEvent2.Text;
         }
 
         private void TbEvent3_TextChanged(object sender, TextChangedEventArgs e)
         {
-            currentGauge.buttons[2].Event = tbEvent3.Text;
+            if (currentGauge != null) currentGauge.buttons[2].Event = tbEvent3.Text;
         }
 
         private void TbEvent4_TextChanged(object sender, TextChangedEventArgs e)
         {
-            currentGauge.buttons[3].Event = tbEvent4.Text;
+            if (currentGauge != null) currentGauge.buttons[3].Event = tbEvent4.Text;
         }
 
         private void TbEvent5_TextChanged(object sender, TextChangedEventArgs e)
         {
-            currentGauge.buttons[4].Event = tbEvent5.Text;
+            if (currentGauge != null) currentGauge.buttons[4].Event = tbEvent5.Text;
         }
 
         private void TbEvent6_TextChanged(object sender, TextChangedEventArgs e)
         {
-            currentGauge.buttons[5].Event = tbEvent6.Text;
+            if (currentGauge != null) currentGauge.buttons[5].Event = tbEvent6.Text;
         }
 
         /// <summary>
