@@ -53,12 +53,18 @@ public class SaitekEvent : IComparable<SaitekEvent>, IEquatable<SaitekEvent>
 
 	public SaitekEvent Clone()
 	{
+		SaitekEvent copy;
 		if (downEvent != null) {
-			return new SaitekEvent(sevent, downEvent.clone());
+			copy = new SaitekEvent(sevent, downEvent.clone());
+		}
+		else if (setVariable != null) {
+			copy = new SaitekEvent(sevent, setVariable.clone());
 		}
 		else {
-			return new SaitekEvent(sevent, setVariable.clone());
+			copy = new SaitekEvent(sevent);
 		}
+		copy.uVal = uVal;
+		return copy;
 	}
 
 	public override string ToString()
@@ -230,7 +236,7 @@ abstract public class SaitekPanel
 
  public void Disconnect()
 	{
-		inputTimer.Stop();
+		inputTimer?.Stop();
 		if(device != null)
 		{
 			// The display is turned off before ShutDown, while the device is still hooked up.
