@@ -100,12 +100,12 @@ namespace TormeLia.SaitekPanels
                         int backDropHeight, backDropWidth;
                         // Example: a 100x40 image with axis (20,20) gives width |100-20|*2 = 160
                         // and height |40-20|*2 = 40, so the square side is 160.
-                        backDropWidth = Math.Abs(imageEle.Image.Width - axisX) * 2;
+                        backDropWidth = Math.Max(Math.Abs(axisX), Math.Abs(imageEle.Image.Width - axisX)) * 2;
                         if (backDropWidth < imageEle.Image.Width)
                         {
                             backDropWidth = imageEle.Image.Width;
                         }
-                        backDropHeight = Math.Abs(imageEle.Image.Height - axisY) * 2;
+                        backDropHeight = Math.Max(Math.Abs(axisY), Math.Abs(imageEle.Image.Height - axisY)) * 2;
                         if (backDropHeight < imageEle.Image.Height)
                         {
                             backDropHeight = imageEle.Image.Height;
@@ -369,6 +369,7 @@ namespace TormeLia.SaitekPanels
         {
             return new SaitekFlightSimEvent()
             {
+                Group = this.Group,
                 Label = this.Label,
                 SimulatorEventName = this.SimulatorEventName,
                 ValueToSet = this.ValueToSet,
