@@ -859,21 +859,21 @@ namespace TormeLia.SaitekPanels {
                         case SPButtons.SWITCH_COWL:
                             if (!dataStore.cowlFlap1Open &&
                                 dataStore.IsEngineSelected(1)) {
-                                // Opening the cowl flaps sends 0 and closing sends 16383, within
+                                // Opening the cowl flaps sends 16383 and closing sends 0, within
                                 // the binding range of 0 to 16383.
-                                PanelHandler.Instance._SaitekEventQueue.Enqueue(new SaitekEvent(SAITEK_EVENTS.SP_COWLING_SET_1_OPEN, 0));
+                                PanelHandler.Instance._SaitekEventQueue.Enqueue(new SaitekEvent(SAITEK_EVENTS.SP_COWLING_SET_1_OPEN, 16383));
                             }
                             if (!dataStore.cowlFlap2Open &&
                                 dataStore.IsEngineSelected(2)) {
-                                PanelHandler.Instance._SaitekEventQueue.Enqueue(new SaitekEvent(SAITEK_EVENTS.SP_COWLING_SET_2_OPEN, 0));
+                                PanelHandler.Instance._SaitekEventQueue.Enqueue(new SaitekEvent(SAITEK_EVENTS.SP_COWLING_SET_2_OPEN, 16383));
                             }
                             if (!dataStore.cowlFlap3Open &&
                                 dataStore.IsEngineSelected(3)) {
-                                PanelHandler.Instance._SaitekEventQueue.Enqueue(new SaitekEvent(SAITEK_EVENTS.SP_COWLING_SET_3_OPEN, 0));
+                                PanelHandler.Instance._SaitekEventQueue.Enqueue(new SaitekEvent(SAITEK_EVENTS.SP_COWLING_SET_3_OPEN, 16383));
                             }
                             if (!dataStore.cowlFlap4Open &&
                                 dataStore.IsEngineSelected(4)) {
-                                PanelHandler.Instance._SaitekEventQueue.Enqueue(new SaitekEvent(SAITEK_EVENTS.SP_COWLING_SET_4_OPEN, 0));
+                                PanelHandler.Instance._SaitekEventQueue.Enqueue(new SaitekEvent(SAITEK_EVENTS.SP_COWLING_SET_4_OPEN, 16383));
                             }
                             break;
                         case SPButtons.SWITCH_PANEL_LIGHTS:
@@ -981,19 +981,19 @@ namespace TormeLia.SaitekPanels {
                         case SPButtons.SWITCH_COWL:
                             if (dataStore.cowlFlap1Open &&
                                 dataStore.IsEngineSelected(1)) {
-                                PanelHandler.Instance._SaitekEventQueue.Enqueue(new SaitekEvent(SAITEK_EVENTS.SP_COWLING_SET_1_CLOSE, 16383));
+                                PanelHandler.Instance._SaitekEventQueue.Enqueue(new SaitekEvent(SAITEK_EVENTS.SP_COWLING_SET_1_CLOSE, 0));
                             }
                             if (dataStore.cowlFlap2Open &&
                                 dataStore.IsEngineSelected(2)) {
-                                PanelHandler.Instance._SaitekEventQueue.Enqueue(new SaitekEvent(SAITEK_EVENTS.SP_COWLING_SET_2_CLOSE, 16383));
+                                PanelHandler.Instance._SaitekEventQueue.Enqueue(new SaitekEvent(SAITEK_EVENTS.SP_COWLING_SET_2_CLOSE, 0));
                             }
                             if (dataStore.cowlFlap3Open &&
                                 dataStore.IsEngineSelected(3)) {
-                                PanelHandler.Instance._SaitekEventQueue.Enqueue(new SaitekEvent(SAITEK_EVENTS.SP_COWLING_SET_3_CLOSE, 16383));
+                                PanelHandler.Instance._SaitekEventQueue.Enqueue(new SaitekEvent(SAITEK_EVENTS.SP_COWLING_SET_3_CLOSE, 0));
                             }
                             if (dataStore.cowlFlap4Open &&
                                 dataStore.IsEngineSelected(4)) {
-                                PanelHandler.Instance._SaitekEventQueue.Enqueue(new SaitekEvent(SAITEK_EVENTS.SP_COWLING_SET_4_CLOSE, 16383));
+                                PanelHandler.Instance._SaitekEventQueue.Enqueue(new SaitekEvent(SAITEK_EVENTS.SP_COWLING_SET_4_CLOSE, 0));
                             }
                             break;
                         case SPButtons.SWITCH_PANEL_LIGHTS:
