@@ -6,6 +6,7 @@ namespace TormeLia.SaitekPanels.XmlConfiguration {
 	/// </summary>
 	public class ConditionalFormatting {
 		public string innerRpn;
+		[XmlIgnore]
 		public ConditionalFormatting parent;
 		public ConditionalFormatting isTrue;
 		public ConditionalFormatting isFalse;
