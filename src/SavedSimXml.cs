@@ -27,9 +27,9 @@ namespace TormeLia
                 {
                     // FileShare.ReadWrite lets the file open while another process still has it
                     // open for writing.
-                    using (new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                    using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     {
-                        using (StreamReader sr = new StreamReader(filename, Encoding.UTF8, true))
+                        using (StreamReader sr = new StreamReader(fs, Encoding.UTF8, true))
                         {
                             fltdoc = new XmlDocument();
                             fltdoc.Load(sr);
