@@ -114,7 +114,7 @@ namespace TormeLia.Scripting
                             String section = ((TreeViewItem)childItem.Parent).Header.ToString();
                             // For "(WAIT:xxx):: Halt..." this yields "(WAIT:xxx)". Every header
                             // contains "::" because of the format used when filling the tree.
-                            String command = childItem.Header.ToString().Substring(0, childItem.Header.ToString().IndexOf("::"));
+                            String command = childItem.Header.ToString().Substring(0, childItem.Header.ToString().IndexOf(":: "));
 
                             EventTreeSelection _args = new EventTreeSelection(section, command);
                             if (null != OnItemSelected) OnItemSelected(_args);
