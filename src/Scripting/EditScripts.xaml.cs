@@ -1116,7 +1116,7 @@ namespace TormeLia.Scripting
             {
                 // find next close tag
                 endPos = scr.IndexOf("</Macro>", pos) + 8;
-                if (endPos > 0)
+                if (endPos >= 8)
                 {
                     string scriptMacro = scr.Substring(pos, endPos - pos);
                     if (!varsMap.ContainsKey(scriptMacro))
@@ -1256,7 +1256,7 @@ namespace TormeLia.Scripting
                                     // check M:-Variable
                                     int comaPos = scr.IndexOf(",", colonPos);
                                     int idxVal;
-                                    if (!Int32.TryParse(scr.Substring(colonPos + 1, comaPos - colonPos - 1), out idxVal))
+                                    if (comaPos > colonPos && !Int32.TryParse(scr.Substring(colonPos + 1, comaPos - colonPos - 1), out idxVal))
                                         this.rpnParser.errorOps.Add(varType);
                                 }
                             }
