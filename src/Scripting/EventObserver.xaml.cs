@@ -129,9 +129,9 @@ namespace TormeLia.Scripting
 
         private void bIgnore_Click(object sender, RoutedEventArgs e)
         {
-            if (tbSelection.Text != null)
+            if (!string.IsNullOrEmpty(tbSelection.Text))
             {
-                // An empty selection adds "", which matches and hides every event.
+                // An empty selection is not added, since "" would match and hide every event.
                 string filter = tbSelection.Text.ToUpper(); ; 
                 tbSelection.Text = "";
                 ignoreList.Add(filter); 
