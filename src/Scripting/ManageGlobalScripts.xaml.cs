@@ -47,12 +47,13 @@ namespace TormeLia.Scripting
         }
 
         /// <summary>
-        /// Picking a script in the combo box reloads the selected list entry, which puts the combo
-        /// box back to that entry's script.
+        /// Picking a script in the combo box reloads the selected list entry only when the picked
+        /// script is that entry's script.
         /// </summary>
         private void CbScripts_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (lbScriptList.SelectedItem != null)
+            if (lbScriptList.SelectedItem != null && cbScripts.SelectedItem != null
+                && ((Script)cbScripts.SelectedItem).scriptId.Equals(((AutoScript)lbScriptList.SelectedItem).scriptId))
                 LoadItem((AutoScript)lbScriptList.SelectedItem);
         }
 
@@ -88,8 +89,10 @@ namespace TormeLia.Scripting
         {
             Point p = Mouse.GetPosition((TextBox)sender);
 
-            // Throws if the text box holds anything that is not a whole number.
-            int oldA = int.Parse(tbDelayValue.Text);
+            // Does nothing if the text box holds anything that is not a whole number.
+            int oldA;
+            if (!int.TryParse(tbDelayValue.Text, out oldA))
+                return;
             if (e.Delta > 0)
             {
                 // The left 25 pixels of the box step by 1 and the rest step by 100, so 50 scrolled
@@ -145,14 +148,16 @@ namespace TormeLia.Scripting
             if (cbScripts.SelectedItem != null)
             {
                 Script scr = (Script)cbScripts.SelectedItem;
+                int delay;
+                if (!int.TryParse(tbDelayValue.Text, out delay))
+                    return;
                 foreach (AutoScript item in profile.GlobalScripts)
                 {
                     if (item.scriptId.Equals(scr.scriptId))
                     {
                         item.type = rbLoop.IsChecked.Value ? AUTOSCRIPT_TYPE.LOOP : AUTOSCRIPT_TYPE.ONCE;
-                        // Typed values below 50 are raised to 50, and non-numeric text throws
-                        // here.
-                        item.delayMilliseconds = int.Parse(tbDelayValue.Text);
+                        // Typed values below 50 are raised to 50; non-numeric text adds nothing.
+                        item.delayMilliseconds = delay;
                         if (item.delayMilliseconds < 50)
                             item.delayMilliseconds = 50;
                         Definitions.Instance.configChanged = true;
@@ -167,7 +172,7 @@ namespace TormeLia.Scripting
 
                 AutoScript newScr = new AutoScript();
                 newScr.type = rbLoop.IsChecked.Value ? AUTOSCRIPT_TYPE.LOOP : AUTOSCRIPT_TYPE.ONCE;
-                newScr.delayMilliseconds = int.Parse(tbDelayValue.Text);
+                newScr.delayMilliseconds = delay;
                 if (newScr.delayMilliseconds < 50)
                     newScr.delayMilliseconds = 50;
                 newScr.scriptId = scr.scriptId;
