@@ -153,7 +153,7 @@ namespace TormeLia.Scripting
                         // this item is the previously selected item...it's the event name
                         if (item.Parent != null && item.Parent is TreeViewItem)
                         {
-                            var eventName = item.Header.ToString().Substring(0, item.Header.ToString().IndexOf(":")).Replace(")","");
+                            var eventName = item.Header.ToString().Substring(0, item.Header.ToString().IndexOf("::")).Replace(")","");
                             var idx = eventName.IndexOf(":");
                             if(idx > 0)
                             {
