@@ -88,13 +88,13 @@ namespace TormeLia.Scripting
                     int indEnd = script.IndexOf(")", index);
                     if (indEnd > index)
                     {
-                        // The length leaves out the character just before ")", so the last
-                        // character before the parenthesis is dropped.
-                        string id = script.Substring(index, indEnd - index - 1);
+                        // The length runs up to the ")", so the whole id before the
+                        // parenthesis is kept.
+                        string id = script.Substring(index, indEnd - index);
                         result.Add(id);
                     }
-                    // After the first hit, only references preceded by ">K:" are counted.
-                    index = script.IndexOf(">K:" + someId+"-", index + 1);
+                    // Later references are found the same way as the first.
+                    index = script.IndexOf(someId+"-", index + 1);
                 }
             }
             return result;
