@@ -509,6 +509,9 @@ namespace TormeLia.Scripting
                 ClearToWriteLvars = false;
                 LVarCommObject localSetVarComm = new LVarCommObject();
                 int length = 0;
+                int sentVars = 0;
+                int sentKeys = 0;
+                int sentScripts = 0;
                 if (lVarSetComm.HasLvars())
                 {
                     if (addBvarTrigger)
@@ -524,6 +527,7 @@ namespace TormeLia.Scripting
                         }
                         localSetVarComm.ForceAddVar(var);
                         length += var.length();
+                        sentVars++;
                     }
                 }
                 if (lVarSetComm.keyevents != null)
@@ -538,6 +542,7 @@ namespace TormeLia.Scripting
                         }
                         localSetVarComm.AddKeyEvent(kv);
                         length += kvLength;
+                        sentKeys++;
                     }
                 }
                 if (lVarSetComm.HasScripts())
@@ -546,10 +551,17 @@ namespace TormeLia.Scripting
                     {
                         if (length + script.length() > (CLIENT_AREA_SIZE-100))
                         {
+                            // A script that can never fit is dropped, so it does not hold back
+                            // every later script.
+                            if (script.length() > (CLIENT_AREA_SIZE-100))
+                            {
+                                sentScripts++;
+                            }
                             break;
                         }
                         localSetVarComm.AddScript(script);
                         length += script.length();
+                        sentScripts++;
                     }
                 }
 
@@ -565,7 +577,22 @@ namespace TormeLia.Scripting
                     }
                     b.CopyTo(struct1.json, 0);
                     Sim.SetClientData(CLIENT_DATA_AREAS.JSON_SET_CLIENT_AREA, DEFINITIONS.JSON_STRING, SIMCONNECT_CLIENT_DATA_SET_FLAG.DEFAULT, struct1);
+                    List<SimVar> restVars = lVarSetComm.HasLvars() ? lVarSetComm.lvars.Skip(sentVars).ToList() : new List<SimVar>();
+                    List<KeyEvent> restKeys = lVarSetComm.keyevents != null ? lVarSetComm.keyevents.Skip(sentKeys).ToList() : new List<KeyEvent>();
+                    List<WebAPI.JSON.Script> restScripts = lVarSetComm.HasScripts() ? lVarSetComm.scripts.Skip(sentScripts).ToList() : new List<WebAPI.JSON.Script>();
                     lVarSetComm.Clear();
+                    foreach (SimVar restVar in restVars)
+                    {
+                        lVarSetComm.ForceAddVar(restVar);
+                    }
+                    foreach (KeyEvent restKey in restKeys)
+                    {
+                        lVarSetComm.AddKeyEvent(restKey);
+                    }
+                    foreach (WebAPI.JSON.Script restScript in restScripts)
+                    {
+                        lVarSetComm.AddScript(restScript);
+                    }
                 }
             }
             catch (Exception ex)
@@ -2216,7 +2243,7 @@ namespace TormeLia.Scripting
                 return Convert.ToUInt32(val);
             }
 
-            return Convert.ToUInt32(0xffffffff + Convert.ToInt32(val));
+            return unchecked((uint)Convert.ToInt32(val));
         }
 
         double GetValueFromSus(uint varIndex)
@@ -2925,18 +2952,17 @@ namespace TormeLia.Scripting
 
                     // Run the paused script queue
                     long now = DateTime.Now.Ticks;
-                    int count = pausedScripts.Count;
-                    for (int i=0; i < count; i++)
+                    for (int i = 0; i < pausedScripts.Count; )
                     {
-                        PausedScript pscr = pausedScripts[0];
+                        PausedScript pscr = pausedScripts[i];
                         if (pscr.triggerAtTicks < now)
                         {
-                            pausedScripts.RemoveAt(0);
+                            pausedScripts.RemoveAt(i);
                             this.ExecuteRemoteScriptCode(pscr.code);
                         }
                         else
                         {
-                            break;
+                            i++;
                         }
                     }
 
