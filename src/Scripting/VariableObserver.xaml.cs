@@ -204,11 +204,11 @@ namespace TormeLia.Scripting
 
                     // It is possible that the sim was restarted and that our varaible definitions have not been resent. Let's try the following three lines to see if this fixes it..
                     ScriptHandler.Instance.ExecuteRemoteScriptCode(varName);
-                    // Each WaitOne blocks the calling thread, with no timeout, until the event is
-                    // set again. This waits for three signals before reading the queue.
-                    autoResetEvent.WaitOne();
-                    autoResetEvent.WaitOne();
-                    autoResetEvent.WaitOne();
+                    // Each WaitOne only polls the event and returns at once, so the UI thread is
+                    // never held; a later tick picks up values that arrive afterwards.
+                    autoResetEvent.WaitOne(0);
+                    autoResetEvent.WaitOne(0);
+                    autoResetEvent.WaitOne(0);
                     ScriptHandlerWorker.webDataStruct q;
                     // Here only snapshots with numeric values replace sus.
                     while (_SusQueue.TryDequeue(out q))
@@ -270,9 +270,9 @@ namespace TormeLia.Scripting
                 if (varSusIdx < 0)
                 {
                     ScriptHandler.Instance.ExecuteRemoteScriptCode(varName);
-                    autoResetEvent.WaitOne();
-                    autoResetEvent.WaitOne();
-                    autoResetEvent.WaitOne();
+                    autoResetEvent.WaitOne(0);
+                    autoResetEvent.WaitOne(0);
+                    autoResetEvent.WaitOne(0);
                     ScriptHandlerWorker.webDataStruct q;
                     while (_SusQueue.TryDequeue(out q))
                     {
