@@ -431,7 +431,7 @@ namespace TormeLia.SimConnectDefinitions
                 reversed = this.reversed,
                 onChangeOnly = this.onChangeOnly,
                 progressive = this.progressive,
-                deadzone = Convert.ToInt32((100/6553.5))*deviceMax,
+                deadzone = Convert.ToInt32((100/6553.5)*deviceMax),
                 deviceMin = deviceMin,
                 deviceCenter = deviceCenter,
                 deviceMax = deviceMax,
