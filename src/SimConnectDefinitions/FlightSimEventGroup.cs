@@ -27,7 +27,7 @@ namespace TormeLia.SimConnectDefinitions
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Label == null ? 0 : Label.GetHashCode();
         }
 
 	    int IComparable<FlightSimEventGroup>.CompareTo(FlightSimEventGroup other) 
