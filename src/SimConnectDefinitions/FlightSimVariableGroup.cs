@@ -33,7 +33,7 @@ namespace TormeLia.SimConnectDefinitions
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Label == null ? 0 : Label.GetHashCode();
         }
 
         int IComparable<FlightSimVariableGroup>.CompareTo(FlightSimVariableGroup other)
