@@ -424,7 +424,7 @@ namespace TormeLia
         /// <returns>GlobalAxis-Kopie</returns>
         public GlobalAxis Clone()
         {
-            return new GlobalAxis(assignedAxis.Clone(), joystickStateProperty, joystickGuid, joystickName, midiDeviceId, midiChannel, midiEvent, (combinedKey!=null ? combinedKey.Clone(): null), filterValue, detents)
+            return new GlobalAxis(assignedAxis != null ? assignedAxis.Clone() : null, joystickStateProperty, joystickGuid, joystickName, midiDeviceId, midiChannel, midiEvent, (combinedKey!=null ? combinedKey.Clone(): null), filterValue, detents)
             {
                 Label = this.Label,
             };

@@ -284,13 +284,12 @@ namespace TormeLia.Templates
                 }
                 else
                 {
-                    // Unlike SelectFromCurrent, this reads assignedAxis without a null check, so
-                    // every template axis must carry one.
-                    gameAxisCitem.Value = bb.assignedAxis.Label;
+                    // Like SelectFromCurrent, an axis without an assigned axis shows "not assigned".
+                    gameAxisCitem.Value = bb.assignedAxis != null ? bb.assignedAxis.Label : "not assigned";
                 }
                 // A virtual key replaces any label, prefixed by its trigger direction. For
                 // example, UP with key K shows "↑ K".
-                if (bb.assignedAxis.HasVirtualKey())
+                if (bb.assignedAxis != null && bb.assignedAxis.HasVirtualKey())
                 {
                     gameAxisCitem.Value = bb.assignedAxis.AssignedVirtualKey;
                     switch (bb.assignedAxis.triggerDir)
