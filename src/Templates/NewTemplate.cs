@@ -82,6 +82,7 @@ namespace TormeLia.Templates {
                         return;
                     }
                     profile.configDb.templates.Remove(deleteAcfg);
+                    profile.configChanged = true;
                     PopulateListBox();
                     tbTemplateName.Focus();
                 }
