@@ -241,13 +241,13 @@ namespace TormeLia.Templates
           
             if (assi is GlobalAxis)
             {
-                ((GlobalAxis)assi).hashcode = hashCode;
+                ((GlobalAxis)assi).hashcode = hashCode++;
                 axis.Add((GlobalAxis)assi);
             }
 
             if (assi is GlobalHotkey)
             {
-                ((GlobalHotkey)assi).hashcode = hashCode;
+                ((GlobalHotkey)assi).hashcode = hashCode++;
                 buttons.Add((GlobalHotkey)assi);
             }
 
