@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Speech.Synthesis;
+using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Serialization;
@@ -217,15 +218,16 @@ namespace TormeLia.Templates {
                             // A script is added only when no script with the same label exists,
                             // compared case-insensitively; an existing script wins.
                             if (GetScript(s.label) == null) { //add only unknown scripts, new scripts supersede existing ones
-                                foreach (var dev in toImport.midiOutDevicesUsed) {
-
-                                    if (midiDevMatch.ContainsKey(dev.id)) {//change the script to new id's
-                                        // Script text names MIDI outputs as ">MIDI:<id>:", so each
-                                        // exported id is swapped for the matching local id; the
-                                        // colons keep id 1 from matching inside 12.
-                                        s.script = s.script.Replace(">MIDI:" + dev.id + ":", ">MIDI:" + midiDevMatch[dev.id] + ":");
+                                // Script text names MIDI outputs as ">MIDI:<id>:", so each
+                                // exported id is swapped for the matching local id in a single
+                                // pass; the colons keep id 1 from matching inside 12.
+                                s.script = Regex.Replace(s.script, @">MIDI:(-?\d+):", mt => {
+                                    int id;
+                                    if (int.TryParse(mt.Groups[1].Value, out id) && id.ToString() == mt.Groups[1].Value && midiDevMatch.ContainsKey(id)) {//change the script to new id's
+                                        return ">MIDI:" + midiDevMatch[id] + ":";
                                     }
-                                }
+                                    return mt.Value;
+                                });
                                 profile.AddNewScript(s);
                             }
                         }
