@@ -135,6 +135,7 @@ namespace TormeLia.VirtualGauges
       // elements are recreated if that gauge is shown again.
       wpfcanvas.Children.Clear();
       canvasBackground = null;
+      routeImage = null;
       labels.Clear();
       imgs.Clear();
 
@@ -246,7 +247,7 @@ namespace TormeLia.VirtualGauges
           cropImg = new Rectangle(offsetX, offsetY, source.Width - offsetX, maskHeight);
           // When the window runs past the right edge, the remainder is taken from the start of the
           // source, so the strip wraps horizontally.
-          cropImg2 = new Rectangle(0, 0, maskWidth - (source.Width - offsetX), maskHeight);
+          cropImg2 = new Rectangle(0, offsetY, maskWidth - (source.Width - offsetX), maskHeight);
           using (Graphics grout = Graphics.FromImage(temp))
           {
             grout.DrawImage(source, 0, 0, cropImg, GraphicsUnit.Pixel);
@@ -268,10 +269,10 @@ namespace TormeLia.VirtualGauges
       }
       else if (offsetX < 0)
       {
-        cropImg = new Rectangle(0, 0, offsetX + maskWidth, maskHeight);
+        cropImg = new Rectangle(0, offsetY, offsetX + maskWidth, maskHeight);
         // A negative offset takes the tail of the source first, then the beginning, so the strip
         // wraps the other way.
-        cropImg3 = new Rectangle(offsetX + source.Width, 0, -1 * offsetX, maskHeight);
+        cropImg3 = new Rectangle(offsetX + source.Width, offsetY, -1 * offsetX, maskHeight);
         using (Graphics grout = Graphics.FromImage(temp))
         {
           grout.DrawImage(source, 0, 0, cropImg3, GraphicsUnit.Pixel);
@@ -1163,15 +1164,15 @@ namespace TormeLia.VirtualGauges
                             // When the image is also rotated, the shift moves along the needle's
                             // own axis instead of the screen axes. An X-only shift is turned 90°
                             // so it runs across the needle.
-                            angle = GeoCalc.DegreesToRadians(angle);
+                            double shiftAngle = GeoCalc.DegreesToRadians(angle);
                             float moveVal = shiftX != 0 ? shiftX : shiftY;
 
                             if (shiftX != 0 && shiftY == 0)
                             {
-                              angle = angle - Math.PI / 2;
+                              shiftAngle = shiftAngle - Math.PI / 2;
                             }
-                            float dX = Convert.ToSingle(Math.Sin(angle) * moveVal);
-                            float dY = Convert.ToSingle(Math.Cos(angle) * moveVal);
+                            float dX = Convert.ToSingle(Math.Sin(shiftAngle) * moveVal);
+                            float dY = Convert.ToSingle(Math.Cos(shiftAngle) * moveVal);
 
                             pointX += dX;
                             pointY -= dY;
@@ -1599,6 +1600,7 @@ namespace TormeLia.VirtualGauges
     private BitmapSource MakeBlackTransparent(BitmapSource img)
     {
       PixelFormat f = PixelFormats.Pbgra32;
+      img = new FormatConvertedBitmap(img, f, null, 0);
       // Row stride in bytes for Pbgra32, rounded up to a multiple of 4 bytes. Example: 101 px wide
       // gives (101*32+31 & -32)>>3 = 404 bytes.
       int stride = (img.PixelWidth * f.BitsPerPixel + 31 & -32) >> 3;
@@ -1799,7 +1801,7 @@ namespace TormeLia.VirtualGauges
     private void RbLeftRight_TouchDown(object sender, TouchEventArgs e)
     {
       if (OnMouseAction != null)
-        OnMouseAction(mouseEvents[3]);
+        OnMouseAction(mouseEvents[mouseEvents.Count - 1]);
     }
 
     private void RbRightLeft_TouchDown(object sender, TouchEventArgs e)
@@ -1823,7 +1825,7 @@ namespace TormeLia.VirtualGauges
     private void RbLeftRight_MouseDown(object sender, MouseButtonEventArgs e)
     {
       if (OnMouseAction != null)
-        OnMouseAction(mouseEvents[3]);
+        OnMouseAction(mouseEvents[mouseEvents.Count - 1]);
     }
 
     private void RbRightLeft_MouseDown(object sender, MouseButtonEventArgs e)
