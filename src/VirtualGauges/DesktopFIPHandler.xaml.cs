@@ -665,8 +665,9 @@ namespace TormeLia.VirtualGauges
             {
                 profile.StartupLog("Error in DesktopFipHander Load: " + ex.Message);
                 Close();
+                return;
             }
-            // Runs even when the load failed and Close was requested.
+            // Runs even when no gauge loaded and Close was requested.
             ActivateFIPs();
         }
 
@@ -777,7 +778,7 @@ namespace TormeLia.VirtualGauges
 
         /// <summary>
         /// Rounds and clamps to ±limit when limit is nonzero, then maps negatives to their unsigned
-        /// 32-bit form; e.g. -1 gives 0xFFFFFFFE here since the addition uses 0xFFFFFFFF, not 2^32.
+        /// 32-bit two's complement form; e.g. -1 gives 0xFFFFFFFF.
         /// </summary>
         private uint EncodeDouble(double val, int limit)
         {
@@ -798,12 +799,12 @@ namespace TormeLia.VirtualGauges
             }
             else
             {
-                return Convert.ToUInt32(0xffffffff + Convert.ToInt32(val));
+                return unchecked((uint)Convert.ToInt32(val));
             }
 
         }
         /// <summary>
-        /// Clamps to ±16384, then encodes like EncodeDouble; e.g. 20000 becomes 16384 and -20000
+        /// Clamps to ±16384, then adds 0xFFFFFFFF to negatives; e.g. 20000 becomes 16384 and -20000
         /// becomes 0xFFFFFFFF - 16384.
         /// </summary>
         private uint EncodeInt(int val)
