@@ -106,6 +106,7 @@ namespace TormeLia.VirtualGauges
 
                     Point lastPoint = new Point(-1, -1);
                     Point curPoint = new Point(-1, -1);
+                    bool hasLastPoint = false;
 
                     foreach (GeoLocation g2 in wptList)
                     {
@@ -152,14 +153,15 @@ namespace TormeLia.VirtualGauges
 
 
                             gfx.DrawPolygon(g2.myPen, polyPoints);
-                            // (-1,-1) marks that no leg is drawn before the first waypoint; each
+                            // No leg is drawn before the first waypoint; each
                             // leg uses the pen of the waypoint it ends at.
-                            if (lastPoint.X >= 0)
+                            if (hasLastPoint)
                             {
                                 gfx.DrawLine(g2.myPen, lastPoint, curPoint);
                             }
                             lastPoint.X = curPoint.X;
                             lastPoint.Y = curPoint.Y;
+                            hasLastPoint = true;
                             gfx.DrawString(g2.Icao, blipFont, g2.myBrush,
                                 new PointF(xPos + 15, yPos - 10));
                         }
