@@ -877,8 +877,8 @@ namespace TormeLia.VirtualGauges
         /// Converts a value to the unsigned DWORD that TransmitClientEvent takes. A nonzero limit
         /// first clamps to ±limit: with limit 100, 250 becomes 100 and -250 becomes -100. A limit
         /// of 0 means no clamping. Non-negative values are rounded by Convert.ToUInt32. Negative
-        /// values are rounded by Convert.ToInt32 and then added to 4294967295, so -1 gives
-        /// 4294967294 and -5 gives 4294967290.
+        /// values are rounded by Convert.ToInt32 and sent in two's complement, so -1 gives
+        /// 4294967295 and -5 gives 4294967291.
         /// </summary>
         private uint EncodeDouble(double val, int limit)
         {
@@ -899,11 +899,11 @@ namespace TormeLia.VirtualGauges
             }
             // Convert.ToInt32 throws OverflowException below int.MinValue. With limit 0 nothing
             // stops such a value from reaching this line.
-            return Convert.ToUInt32(4294967295L + Convert.ToInt32(val));
+            return unchecked((uint)Convert.ToInt32(val));
         }
 
         /// <summary>
-        /// Same encoding as EncodeDouble, but with a fixed clamp of ±16384. For example, 20000
+        /// Clamps to ±16384, then adds negative values to 4294967295. For example, 20000
         /// becomes 16384 and -3 becomes 4294967292.
         /// </summary>
         private uint EncodeInt(int val)
@@ -1156,6 +1156,7 @@ namespace TormeLia.VirtualGauges
             // Only GaugeText values can hold string variables, so only those are scanned for them.
             foreach (FlightSimGauge f in gaugeList)
             {
+                if (f.gaugeDef == null) continue;
                 foreach (Element e in f.gaugeDef.elements)
                 {
 
