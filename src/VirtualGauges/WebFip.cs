@@ -184,8 +184,8 @@ namespace TormeLia.VirtualGauges
                     nString += retValue.Substring(lastIdx, idx - lastIdx);
 
 
-                // A '%' with no later "%!" after it is not a field. The loop then moves on without
-                // advancing lastIdx.
+                // A '%' with no later "%!" after it is not a field. It is then copied as plain text
+                // and the search goes on after it.
                 int endidx = retValue.IndexOf("%!", idx);
                 if (endidx > idx)
                 {
@@ -287,6 +287,11 @@ namespace TormeLia.VirtualGauges
                         // '!'.
                         lastIdx = endidx + 3 + num.Length;
                     }
+                }
+                else
+                {
+                    nString += "%";
+                    lastIdx = idx + 1;
                 }
                 // Looks for the next field only if text remains after the current one.
                 if (lastIdx < retValue.Length)
@@ -393,7 +398,7 @@ namespace TormeLia.VirtualGauges
 
         /// <summary>
         /// Rebuilds every layer in a fixed order: background first, if present, then per element
-        /// the route picture, the image, a second roll copy and a text layer. UpdateImages consumes
+        /// a text layer, the route picture, the image and a second roll copy. UpdateImages consumes
         /// the layers with a running index in this same order.
         /// </summary>
         public List<WebImageItem> CreateImages()
@@ -429,6 +434,18 @@ namespace TormeLia.VirtualGauges
                                 // halves going to even.
                                 X = Convert.ToInt32(e.Position.X);
                                 Y = Convert.ToInt32(e.Position.Y);
+                            }
+                            if (e.GaugeText != null)
+                            {
+                                // Text starts as a 1x1 transparent placeholder. UpdateText
+                                // supplies the real content and size.
+                                Bitmap img = new Bitmap(1, 1, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                                WebImageItem wii = new WebImageItem(gaugeId, idx++, img);
+
+                                // Nudges the text origin by a fraction of the font height. For
+                                // example, a height of 15 gives an offset of 3 right and 5 down.
+                                wii.wui.UpdateBase(X + e.GaugeText.FontHeight / 5, Y + e.GaugeText.FontHeight / 3, 1, 1, true);
+                                myImages.Add(wii);
                             }
                             if (e.Image != null)
                             {
@@ -467,18 +484,6 @@ namespace TormeLia.VirtualGauges
                                         myImages.Add(wii2);
                                     }
                                 }
-                            }
-                            if (e.GaugeText != null)
-                            {
-                                // Text starts as a 1x1 transparent placeholder. UpdateText
-                                // supplies the real content and size.
-                                Bitmap img = new Bitmap(1, 1, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-                                WebImageItem wii = new WebImageItem(gaugeId, idx++, img);
-
-                                // Nudges the text origin by a fraction of the font height. For
-                                // example, a height of 15 gives an offset of 3 right and 5 down.
-                                wii.wui.UpdateBase(X + e.GaugeText.FontHeight / 5, Y + e.GaugeText.FontHeight / 3, 1, 1, true);
-                                myImages.Add(wii);
                             }
                         }
 
@@ -526,9 +531,9 @@ namespace TormeLia.VirtualGauges
             List<WebUpdateItem> items = new List<WebUpdateItem>() { };
 
 
-            // Starts at 1 to skip the background layer at index 0. Every branch below must take
-            // layers in the same order CreateImages created them.
-            int idx = 1;
+            // Starts at 1 to skip the background layer at index 0, when the gauge has one. Every
+            // branch below must take layers in the same order CreateImages created them.
+            int idx = currentGauge != null && currentGauge.gaugeDef != null && currentGauge.gaugeDef.background != null ? 1 : 0;
                      
             try
             {
@@ -586,6 +591,7 @@ namespace TormeLia.VirtualGauges
                         if (el.Image != null)
                         {
                             Bitmap movingImage = null;
+                            bool ownsImage = false;
                             WebImageItem wii=null;
                                 if (el.Image.Name.Equals("RoutePicture"))
                                 {
@@ -604,6 +610,7 @@ namespace TormeLia.VirtualGauges
                                     else
                                     {
                                         movingImage = new Bitmap(el.Image.Width, el.Image.Height);
+                                        ownsImage = true;
                                             visible = false;
                                         }
                                     }
@@ -615,10 +622,14 @@ namespace TormeLia.VirtualGauges
                                 }
                                 if (movingImage!=null&&wii!=null)
                                 {
+                                    int imgW = movingImage.Width, imgH = movingImage.Height;
+                                    if (ownsImage)
+                                        movingImage.Dispose();
                                     if (el.SizeScale != null)
                                     {
                                         var scale = double.Parse(el.SizeScale, numberFormat);
-                                        movingImage = ResizeImage(movingImage, Convert.ToInt32(((movingImage.Width) * scale)), Convert.ToInt32(((movingImage.Height) * scale)));
+                                        imgW = Convert.ToInt32(((imgW) * scale));
+                                        imgH = Convert.ToInt32(((imgH) * scale));
                                     }
                                     // Default needle direction is east, (1,0). Rotation angles are
                                     // measured from this vector.
@@ -811,8 +822,8 @@ namespace TormeLia.VirtualGauges
                                         wii.wui.UpdateRotation(GeoCalc.DegreesToRadians(angle), Convert.ToInt32(el.Position.X), Convert.ToInt32(el.Position.Y), visible);
                                         // Centres the image on the pivot. Integer division, so a
                                         // 31 px wide image shifts by 15.
-                                        X -= (float)(movingImage.Width / 2);
-                                        Y -= (float)(movingImage.Height / 2);
+                                        X -= (float)(imgW / 2);
+                                        Y -= (float)(imgH / 2);
                                     }
                                     if (el.MaskImage != null)
                                     {
