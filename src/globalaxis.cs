@@ -438,19 +438,20 @@ namespace TormeLia
         public void AddDiffValue(int value)
         {
 
-            // Each assignment through the setter pushes a new sample. The clamping below therefore
-            // adds further samples instead of replacing the first one, and the result is limited
-            // to 0–65535.
-            this.CurrentValue = this.CurrentValue + value;
+            // Each assignment through the setter pushes a new sample. The new value is therefore
+            // limited to 0–65535 first and then pushed once.
+            int newValue = this.CurrentValue + value;
 
-            if (this.CurrentValue < 0)
+            if (newValue < 0)
             {
-                this.CurrentValue = 0;
+                newValue = 0;
             }
-            if (this.CurrentValue > 65535)
+            if (newValue > 65535)
             {
-                this.CurrentValue = 65535;
+                newValue = 65535;
             }
+
+            this.CurrentValue = newValue;
     
 
         }
