@@ -137,6 +137,10 @@ namespace TormeLia {
 			if (lbDatabaseJoysticks.SelectedItem != null && lbExistingJoysticks.SelectedItem != null) {
 				AvailableJoystick replacement = (AvailableJoystick)lbExistingJoysticks.SelectedItem;
 				ConfiguredJoystick cfgDevice = (ConfiguredJoystick)lbDatabaseJoysticks.SelectedItem;
+				if (cfgDevice.InstanceGuid != null && replacement.InstanceGuid == null) {
+					MessageBox.Show("A joystick can only be replaced with another joystick!");
+					return;
+				}
 				if (MessageBox.Show("Do you really want to replace\n" + cfgDevice.DisplayText + "\n" +
 						"with\n" + replacement.DisplayText + "?\n", "Replace device", MessageBoxButton.YesNo) == MessageBoxResult.No) return;
 				foreach (AircraftConfiguration ac in profile.configDb.acConfigs) {
@@ -174,13 +178,12 @@ namespace TormeLia {
 					// MIDI scripts, including ones not preceded by ">", changes to the new id.
 					script.script = script.script.Replace("MIDI:" + cfgDevice.midiDeviceId + ":", "MIDI:" + replacement.midiDeviceId + ":");
 				}
-				// The entry is given back its own values, so the list shows the old device until
-				// the devices are scanned again.
+				// The entry is given the replacement's values, so the list shows the new device.
 				foreach (ConfiguredJoystick cj in confJoysticks) {
 					if (cj.Equals(cfgDevice)) {
-						cj.InstanceName = cfgDevice.InstanceName;
-						cj.InstanceGuid = cfgDevice.InstanceGuid;
-						cj.midiDeviceId = cfgDevice.midiDeviceId;
+						cj.InstanceName = replacement.InstanceName;
+						cj.InstanceGuid = replacement.InstanceGuid;
+						cj.midiDeviceId = replacement.midiDeviceId;
 						cj.NotifyOnly();
 						break;
 					}
