@@ -606,6 +606,7 @@ namespace TormeLia.VirtualGauges
                                         wii.wui.sizeX = el.Image.Width;
                                         wii.wui.sizeY = el.Image.Height;
                                         wii.wui.UpdateBase64(movingImage);
+                                        ownsImage = true;
                                     }
                                     else
                                     {
@@ -914,7 +915,7 @@ namespace TormeLia.VirtualGauges
                                             {
 
                                                 wii.wui.UpdateMask(AxisX, AxisY, el.Image.Width-AxisX, el.MaskImage.Height, visible);
-                                                wii2.wui.UpdateMask(0, 0, el.MaskImage.Width - (el.Image.Width -AxisX), el.MaskImage.Height, visible);
+                                                wii2.wui.UpdateMask(0, AxisY, el.MaskImage.Width - (el.Image.Width -AxisX), el.MaskImage.Height, visible);
                                                 wii.wui.UpdateBase(Convert.ToInt32(X), Convert.ToInt32(Y), wii.wui.sizeX, wii.wui.sizeY, visible);
                                                 wii2.wui.UpdateBase(Convert.ToInt32(X) + el.Image.Width - AxisX, Convert.ToInt32(Y), wii.wui.sizeX, wii.wui.sizeY, visible);
 
@@ -925,8 +926,8 @@ namespace TormeLia.VirtualGauges
                                                 // example, with AxisX -30 the first layer shows the
                                                 // last 30 px of the image and the second the first
                                                 // 70 px of a 100 px mask.
-                                                wii.wui.UpdateMask(AxisX+el.Image.Width, 0, -1 * AxisX, el.MaskImage.Height, visible);
-                                                wii2.wui.UpdateMask(0, 0, AxisX+el.MaskImage.Width, el.MaskImage.Height, visible);
+                                                wii.wui.UpdateMask(AxisX+el.Image.Width, AxisY, -1 * AxisX, el.MaskImage.Height, visible);
+                                                wii2.wui.UpdateMask(0, AxisY, AxisX+el.MaskImage.Width, el.MaskImage.Height, visible);
                                                 wii.wui.UpdateBase(Convert.ToInt32(X), Convert.ToInt32(Y), wii.wui.sizeX, wii.wui.sizeY, visible);
                                                 wii2.wui.UpdateBase(Convert.ToInt32(X) + -1*AxisX, Convert.ToInt32(Y), wii.wui.sizeX, wii.wui.sizeY, visible);
                                             }
