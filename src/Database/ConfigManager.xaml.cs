@@ -122,8 +122,8 @@ namespace TormeLia.Database
                 TreeViewItem tvi = (TreeViewItem)tvProfiles.SelectedItem;
                 if(tvi.Tag != null) {
                     AircraftConfiguration cfg = (AircraftConfiguration)tvi.Tag;
-                    // Removing the profile does not set configChanged, unlike cloning.
                     defi.configDb.acConfigs.Remove(cfg);
+                    defi.configChanged = true;
                     PopulateTreeView();
                 }
             }

@@ -91,6 +91,7 @@ namespace TormeLia.OfflineMode
 
 					// delete this ac file from AAO
 					profile.configDb.acConfigs.Remove(ac);
+					profile.configChanged = true;
 					// refresh list
 					PopulateListBox();
 					// give the list back the focus so the user don't have to click into it again to be able to use keyboard control when confirming the delete-message-box (which steals the focus while confirming)

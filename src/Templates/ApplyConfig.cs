@@ -71,6 +71,7 @@ namespace TormeLia.Templates {
                     }
                     // The list is rebuilt after the removal so the deleted id no longer shows.
                     profile.configDb.acConfigs.Remove(deleteAcfg);
+                    profile.configChanged = true;
                     PopulateListBox();
                     lbTemplates.Focus();
 

@@ -92,6 +92,7 @@ namespace TormeLia.Templates
                         // The loop must end right after Remove so it does not keep enumerating the
                         // collection it just changed.
                         profile.configDb.templates.Remove(tc);
+                        profile.configChanged = true;
                     }
                     break;
                 }
