@@ -33,9 +33,9 @@ namespace TormeLia.VirtualGauges {
         // here.
         if (gaugeDef.gaugeDef != null) {
           cbGauges.Items.Add(gaugeDef);
-          // Throws if the definition has no gauge name. When several entries share the file, the
-          // last one added wins.
-          if (myDefinition.gaugeName.Equals(gaugeDef.File))
+          // A definition with no gauge name selects nothing. When several entries share the file,
+          // the last one added wins.
+          if (myDefinition.gaugeName != null && myDefinition.gaugeName.Equals(gaugeDef.File))
             SelectedGauge = gaugeDef;
         }
       }
