@@ -342,7 +342,7 @@ namespace TormeLia
                                 if (this.currentAxis == null)
                                     this.currentAxis = del.CloneToEmpty();
 
-                                else
+                                else if (del.assignedAxis != null)
                                 {
                                     
                                     this.currentAxis.assignedAxis = del.assignedAxis.CloneTo(0, 32767, 65535);

@@ -409,7 +409,7 @@ namespace TormeLia
                                         {
                                             currentAxis = selectedAction.CloneToEmpty();
                                         }
-                                        else
+                                        else if (selectedAction.assignedAxis != null)
                                         {
                                             currentAxis.assignedAxis = selectedAction.assignedAxis.CloneTo(0, 32767, 65535);
                                             currentAxis.Action = currentAxis.assignedAxis.Label;
