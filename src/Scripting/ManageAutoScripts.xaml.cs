@@ -54,7 +54,8 @@ namespace TormeLia.Scripting
 
         private void CbScripts_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (lbScriptList.SelectedItem != null)
+            if (lbScriptList.SelectedItem != null && cbScripts.SelectedItem != null
+                && ((Script)cbScripts.SelectedItem).scriptId.Equals(((AutoScript)lbScriptList.SelectedItem).scriptId))
                 LoadItem((AutoScript)lbScriptList.SelectedItem);
         }
 
@@ -91,8 +92,10 @@ namespace TormeLia.Scripting
         {
             Point p = Mouse.GetPosition((TextBox)sender);
 
-            // int.Parse throws on empty or non-numeric text.
-            int oldA = int.Parse(tbDelayValue.Text);
+            // Does nothing if the text box holds anything that is not a whole number.
+            int oldA;
+            if (!int.TryParse(tbDelayValue.Text, out oldA))
+                return;
             if (e.Delta > 0)
             {
                 // Within 25 pixels of the left edge the step is 1; elsewhere it is 100.
@@ -150,12 +153,15 @@ namespace TormeLia.Scripting
             if (cbScripts.SelectedItem != null)
             {
                 Script scr = (Script)cbScripts.SelectedItem;
+                int delay;
+                if (!int.TryParse(tbDelayValue.Text, out delay))
+                    return;
                 foreach (AutoScript item in myConfig.autoScripts)
                 {
                     if (item.scriptId.Equals(scr.scriptId))
                     {
                         item.type = rbLoop.IsChecked.Value ? AUTOSCRIPT_TYPE.LOOP : AUTOSCRIPT_TYPE.ONCE;
-                        item.delayMilliseconds = int.Parse(tbDelayValue.Text);
+                        item.delayMilliseconds = delay;
                         // Values below 50 are raised to 50, so 10 is stored as 50.
                         if (item.delayMilliseconds < 50)
                             item.delayMilliseconds = 50;
@@ -169,7 +175,7 @@ namespace TormeLia.Scripting
 
                 AutoScript newScr = new AutoScript();
                 newScr.type = rbLoop.IsChecked.Value ? AUTOSCRIPT_TYPE.LOOP : AUTOSCRIPT_TYPE.ONCE;
-                newScr.delayMilliseconds = int.Parse(tbDelayValue.Text);
+                newScr.delayMilliseconds = delay;
                 if (newScr.delayMilliseconds < 50)
                     newScr.delayMilliseconds = 50;
                 newScr.scriptId = scr.scriptId;
