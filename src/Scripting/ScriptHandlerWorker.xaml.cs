@@ -2462,7 +2462,7 @@ namespace TormeLia.Scripting
                     while (macroPos >= 0)
                     {
                         int endMacroPos = scriptStr.IndexOf("</Macro>", macroPos) + 8;
-                        if (endMacroPos > 0) // not equal to -1 (found)
+                        if (endMacroPos >= 8) // not equal to -1 (found)
                         {
                             SaitekPanels.XmlConfiguration.Macro m = SaitekPanels.XmlConfiguration.XmlTools.XmlDeserialize<SaitekPanels.XmlConfiguration.Macro>(scriptStr.Substring(macroPos, endMacroPos - macroPos));
                             if (scriptMacros.ContainsKey(m.Name))
