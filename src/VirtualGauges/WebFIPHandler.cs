@@ -743,6 +743,7 @@ namespace TormeLia.VirtualGauges
                 profile.StartupLog("Error in FipHandler Load: " + file + " " + ex.Message);
                 profile.StartupLog(ex.StackTrace);
                 Close();
+                return;
             }
 
             tbColumns.Text = profile.WebFipColumns.ToString();
