@@ -18,6 +18,19 @@ namespace TormeLia.Tests
             Assert.Equal(16383, axis.assignedAxis.Translate(65535), 0);
         }
 
+        // A relative input (mouse, encoder) adds differences; the averaged value stays in the
+        // device range.
+        [Fact]
+        public void AddedDifferencesStopAtTheEndOfTheRange()
+        {
+            var axis = new GlobalAxis(new FlightSimAxis("Aileron", "AXIS_AILERONS_SET", -16383, 16383), "", System.Guid.Empty, "", -1, -1, -1, null, 3, null);
+            axis.InitializeValueStack();
+
+            axis.AddDiffValue(-1000);
+
+            Assert.Equal(0, axis.CurrentValue);
+        }
+
         [Fact]
         public void AReversedAxisMirrorsTheReading()
         {

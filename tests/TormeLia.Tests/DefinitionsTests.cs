@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using TormeLia.MsfsBvarHook;
+using TormeLia.Scripting;
+using TormeLia.SimConnectDefinitions;
 using Xunit;
 
 // Definitions is one instance for the whole program; the tests that use it run one at a time.
@@ -52,6 +55,34 @@ namespace TormeLia.Tests
                 profile.configDatabaseFile = saved[5];
                 profile.configPath = saved[6];
                 Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void RenamingAScriptToAnotherScriptsNameKeepsBoth()
+        {
+            Definitions profile = Definitions.Instance;
+            UserScripts savedScripts = profile.scriptDB;
+            ConfigurationDatabase savedConfigs = profile.configDb;
+            CustomEventDatabase savedEvents = profile.custEvtDb;
+            profile.scriptDB = new UserScripts();
+            profile.configDb = new ConfigurationDatabase { acConfigs = new List<AircraftConfiguration>(), templates = new List<AircraftConfiguration>() };
+            profile.custEvtDb = new CustomEventDatabase { customEvents = new List<FlightSimEvent>(), customVariables = new List<FlightSimVariable>() };
+            try
+            {
+                profile.AddNewScript(new Script { group = "Lights", label = "Beacon", script = "1" });
+                profile.AddNewScript(new Script { group = "Lights", label = "Strobe", script = "2" });
+
+                Assert.False(profile.UpdateScript("Lights-Beacon", new Script { group = "Lights", label = "Strobe", script = "3" }));
+
+                Assert.Equal("1", profile.UserScripts.Single(s => s.scriptId == "Lights-Beacon").script);
+                Assert.Equal("2", profile.UserScripts.Single(s => s.scriptId == "Lights-Strobe").script);
+            }
+            finally
+            {
+                profile.scriptDB = savedScripts;
+                profile.configDb = savedConfigs;
+                profile.custEvtDb = savedEvents;
             }
         }
     }

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Xunit;
 
 namespace TormeLia.Tests
@@ -20,6 +21,17 @@ namespace TormeLia.Tests
         public void ParseReturnsTheNumericResult()
         {
             Assert.Equal(7.5, new RPNParser().Parse("3 4.5 +"));
+            // log takes the value, then the base.
+            Assert.Equal(2, new RPNParser().Parse("100 10 log"), 6);
+        }
+
+        [Fact]
+        public void PlainTextAfterADisplaySectionIsKept()
+        {
+            var parse = Task.Run(() => new RPNParser().ParseScript("%1 2 +%ft"));
+
+            Assert.True(parse.Wait(5000), "the display text scan did not end");
+            Assert.EndsWith("ft", Assert.Single(parse.Result).strValue);
         }
 
         [Fact]
