@@ -58,13 +58,13 @@ public class ActiveJoystick
             {
                  // DirectInput places button n at offset 48 + n, so button 0 maps to 48 and button
                  // 5 to 53. Only configs with a non-negative button index add an offset.
-                 SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(ghk.joystickButton + 48); 
+                 SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(ghk.joystickButton + (int)SharpDX.DirectInput.JoystickOffset.Buttons0); 
                  activeOffsets.Add(offset);
             }
             if (ghk.joystickPovControl >= 0)
             {
                 // Hat switch offsets count up from 32 in steps of 4: control 1 gives 36.
-                SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(32 + 4 * ghk.joystickPovControl); 
+                SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)((int)SharpDX.DirectInput.JoystickOffset.PointOfViewControllers0 + 4 * ghk.joystickPovControl); 
                 activeOffsets.Add(offset);
             }
         }
@@ -81,12 +81,12 @@ public class ActiveJoystick
             buttonCfgs.Add(ghk);
             if (ghk.joystickButton >= 0)
             {
-                SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(ghk.joystickButton + 48);
+                SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(ghk.joystickButton + (int)SharpDX.DirectInput.JoystickOffset.Buttons0);
                 activeOffsets.Add(offset);
             }
             if (ghk.joystickPovControl >= 0)
             {
-                SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(32 + 4 * ghk.joystickPovControl);
+                SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)((int)SharpDX.DirectInput.JoystickOffset.PointOfViewControllers0 + 4 * ghk.joystickPovControl);
                 activeOffsets.Add(offset);
             }
         }
@@ -105,7 +105,7 @@ public class ActiveJoystick
             {
                 if (ghk.joystickButton >= 0)
                 {
-                    SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(ghk.joystickButton + 48);
+                    SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(ghk.joystickButton + (int)SharpDX.DirectInput.JoystickOffset.Buttons0);
                     if (!activeOffsets.Contains(offset))
                     {
                         activeOffsets.Add(offset);
@@ -117,7 +117,7 @@ public class ActiveJoystick
             {
                 if (ghk.joystickPovControl >= 0)
                 {
-                    SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(32 + 4 * ghk.joystickPovControl);
+                    SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)((int)SharpDX.DirectInput.JoystickOffset.PointOfViewControllers0 + 4 * ghk.joystickPovControl);
                     if (!activeOffsets.Contains(offset))
                     {
                         activeOffsets.Add(offset);
@@ -140,7 +140,7 @@ public class ActiveJoystick
             {
                 if (ghk.joystickButton >= 0)
                 {
-                    SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(ghk.joystickButton + 48);
+                    SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(ghk.joystickButton + (int)SharpDX.DirectInput.JoystickOffset.Buttons0);
                     if (!activeOffsets.Contains(offset))
                     {
                         activeOffsets.Add(offset);
@@ -152,7 +152,7 @@ public class ActiveJoystick
             {
                 if (ghk.joystickPovControl >= 0)
                 {
-                    SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)(32 + 4 * ghk.joystickPovControl);
+                    SharpDX.DirectInput.JoystickOffset offset = (SharpDX.DirectInput.JoystickOffset)((int)SharpDX.DirectInput.JoystickOffset.PointOfViewControllers0 + 4 * ghk.joystickPovControl);
                     if (!activeOffsets.Contains(offset))
                     {
                         activeOffsets.Add(offset);
