@@ -577,22 +577,13 @@ namespace TormeLia.Scripting
                     }
                     b.CopyTo(struct1.json, 0);
                     Sim.SetClientData(CLIENT_DATA_AREAS.JSON_SET_CLIENT_AREA, DEFINITIONS.JSON_STRING, SIMCONNECT_CLIENT_DATA_SET_FLAG.DEFAULT, struct1);
-                    List<SimVar> restVars = lVarSetComm.HasLvars() ? lVarSetComm.lvars.Skip(sentVars).ToList() : new List<SimVar>();
-                    List<KeyEvent> restKeys = lVarSetComm.keyevents != null ? lVarSetComm.keyevents.Skip(sentKeys).ToList() : new List<KeyEvent>();
-                    List<WebAPI.JSON.Script> restScripts = lVarSetComm.HasScripts() ? lVarSetComm.scripts.Skip(sentScripts).ToList() : new List<WebAPI.JSON.Script>();
-                    lVarSetComm.Clear();
-                    foreach (SimVar restVar in restVars)
-                    {
-                        lVarSetComm.ForceAddVar(restVar);
-                    }
-                    foreach (KeyEvent restKey in restKeys)
-                    {
-                        lVarSetComm.AddKeyEvent(restKey);
-                    }
-                    foreach (WebAPI.JSON.Script restScript in restScripts)
-                    {
-                        lVarSetComm.AddScript(restScript);
-                    }
+                    // Only what was sent leaves the queue; the rest goes with the next write.
+                    if (lVarSetComm.HasLvars())
+                        lVarSetComm.lvars.RemoveRange(0, sentVars);
+                    if (lVarSetComm.keyevents != null)
+                        lVarSetComm.keyevents.RemoveRange(0, sentKeys);
+                    if (lVarSetComm.HasScripts())
+                        lVarSetComm.scripts.RemoveRange(0, sentScripts);
                 }
             }
             catch (Exception ex)
