@@ -87,14 +87,10 @@ namespace TormeLia
                     }
                 }
             }
+            // The caller's list still holds the device, so it is only left out here.
             foreach(ActiveJoystick bd in brokenDevices)
             {
                 this.allJoysticks.Remove(bd);
-                try
-                {
-                    bd.joystick.Dispose();
-                }
-                catch { }
             }
 
             joystickDefTimer = new System.Windows.Forms.Timer();

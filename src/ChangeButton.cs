@@ -68,8 +68,8 @@ namespace TormeLia {
             this.midiInputDevices.AddRange(midiInputDevices);
 
             // Probe every DirectInput device once, so that any device whose state read throws is
-            // dropped and disposed before the polling timer starts. Only this dialog's copy of the
-            // list is changed; the caller's list keeps the device.
+            // dropped before the polling timer starts. Only this dialog's copy of the list is
+            // changed; the caller's list keeps the device, so it is not disposed here.
             List<ActiveJoystick> remove = new List<ActiveJoystick>();
             foreach (ActiveJoystick ajstick in this.allJoysticks) {
                 if (ajstick.joystick != null) {
@@ -85,10 +85,6 @@ namespace TormeLia {
             }
             foreach (ActiveJoystick ajstick in remove) {
                 this.allJoysticks.Remove(ajstick);
-                try {
-                    ajstick.joystick.Dispose();
-                }
-                catch { }
             }
             joystickDefTimer = new System.Windows.Forms.Timer();
             joystickDefTimer.Interval = 10;
