@@ -256,9 +256,9 @@ namespace TormeLia {
                                     dummyHotkey.SetJoystick(ajstick.joystick.Information.InstanceGuid, ajstick.joystick.Information.InstanceName, button);
                                     if (ignoredButtons.Contains(dummyHotkey.Assigned)) { continue; }
                                 }
-                                // Unregister before Clear so the old joystick binding is released
-                                // before the new button overwrites it.
-                                if (toProcess.ButtonType == BUTTON_TYPE.JOYSTICK) {
+                                // Unregister before Clear so the old binding is released before
+                                // the new button overwrites it.
+                                if (toProcess.ButtonType != BUTTON_TYPE.NONE) {
                                     toProcess.Unregister();
                                     toProcess.Clear();
                                 }
