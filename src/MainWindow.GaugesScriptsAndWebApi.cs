@@ -817,7 +817,8 @@ namespace TormeLia
         /// </summary>
         private void HvarWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (e.Result != null)
+            // Reading e.Result rethrows the error when DoWork threw, so the error is tested first.
+            if (e.Error == null && e.Result != null)
             {
                 List<string> hvars = (List<string>)e.Result;
 
@@ -891,10 +892,10 @@ namespace TormeLia
                 lvarDefMsg.Close();
             }
 
-            // e.Result is null when DoWork threw, so the error branch is reached without the lists
-            // being touched.
+            // When DoWork threw, the error branch is reached without the lists being touched.
             if (e.Error != null)
             {
+                lvarDefMsg.Close();
                 TimedMessageBox se = new TimedMessageBox("Error: " + e.Error.Message, 3);
                 se.Owner = this;
                 se.Show();

@@ -731,7 +731,8 @@ namespace TormeLia.MsfsBvarHook
 
         private void HvarWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (e.Result != null)
+            // Reading e.Result rethrows the error when DoWork threw, so the error is tested first.
+            if (e.Error == null && e.Result != null)
             {
                 foreach (string s in (List<string>)e.Result)
                 {
@@ -770,13 +771,14 @@ namespace TormeLia.MsfsBvarHook
                 }
                 MsfsHTMLEvents.Instance.bvars.Sort();
 
-                // lvarDefMsg is only closed here, so it has to be open whenever the worker
-                // finishes with a result.
+                // lvarDefMsg is closed here and on an error, so it has to be open whenever the
+                // worker finishes.
                 lvarDefMsg.Close();
             }
 
             if (e.Error != null)
             {
+                lvarDefMsg.Close();
                 TimedMessageBox errorBox = new TimedMessageBox("Error: " + e.Error.Message, 3);
                 errorBox.Owner = this;
                 errorBox.Show();
