@@ -15,6 +15,7 @@ namespace TormeLia.SaitekPanels
     public partial class ManagePanelVariables : Window
     {
         SaitekHardwareConfiguration farDefinition;
+        List<SaitekVariable> myVariables = new List<SaitekVariable>();
         AircraftConfiguration currentAcConfig;
         private string filter;
 
@@ -32,19 +33,22 @@ namespace TormeLia.SaitekPanels
                 currentAcConfig.overrideSaitekVariables = new List<SaitekVariable>();
             if (acConfig == null)
                 bApplyToAc.IsEnabled = false;
+            // Copied so the list view edits these rows rather than the shared global variables.
+            foreach (SaitekVariable sve in this.farDefinition.saitekVariables)
+                myVariables.Add(new SaitekVariable(sve.varId) { lVar = sve.lVar });
             Title = "Assign local variables to be displayed on " + this.farDefinition.DeviceType;
             PopulateListView();
             PopulateTreeView();
         }
 
         /// <summary>
-        /// Shows the global list, with each variable replaced by the aircraft override that has the
-        /// same varId when one exists.
+        /// Shows the copy of the global list, with each variable replaced by the aircraft override
+        /// that has the same varId when one exists.
         /// </summary>
         private void PopulateListView()
         {
             this.lvAssign.Items.Clear();
-            foreach (SaitekVariable sve in this.farDefinition.saitekVariables)
+            foreach (SaitekVariable sve in myVariables)
             {
                 bool found = false;
                 if (currentAcConfig != null && currentAcConfig.overrideSaitekVariables != null)
@@ -116,7 +120,8 @@ namespace TormeLia.SaitekPanels
 
         /// <summary>
         /// The event bubbles from the clicked item up through its parent group; the parent, not
-        /// itself selected, finds the selected child and assigns its header as lVar.
+        /// itself selected, finds the selected child and assigns its header as lVar. The list is
+        /// refilled only then, so the row selection is still there when the parent is reached.
         /// </summary>
         private void OnItemMouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
@@ -129,11 +134,11 @@ namespace TormeLia.SaitekPanels
                         if (ss.IsSelected)
                         {
                             ((SaitekVariable)lvAssign.SelectedItem).lVar = ss.Header.ToString();
+                            PopulateListView();
                             break;
                         }
                     }
                 }
-                PopulateListView();
             }
         }
         private void BFilter_Click(object sender, RoutedEventArgs e)
