@@ -929,8 +929,8 @@ namespace TormeLia {
                 if (ButtonType == BUTTON_TYPE.MIDI) {
                     // With channel priority on and a real device, the device id is left out so the
                     // same channel and event match on any device.
-                    if(midiDeviceId >= 0 && Definitions.Instance.MidiChannelPriority) return ButtonType + "" + midiChannel + midiEvent + midiEncoder;
-                    return ButtonType + "" + midiDeviceId + midiChannel + midiEvent + midiEncoder;
+                    if(midiDeviceId >= 0 && Definitions.Instance.MidiChannelPriority) return ButtonType + "" + midiChannel + ":" + midiEvent + midiEncoder;
+                    return ButtonType + "" + midiDeviceId + ":" + midiChannel + ":" + midiEvent + midiEncoder;
                 }
                 if (ButtonType == BUTTON_TYPE.VOICE) {
                     // Voice bindings build their id from MIDI fields, not the command text.

@@ -136,13 +136,13 @@ namespace TormeLia
         public override string EventId()
         {
             // Encoder type is part of the id, so each turn direction binds separately.
-            return BUTTON_TYPE.MIDI + "" + deviceId + "" + midiChannel + "" + eventId + "" + encoderType;
+            return BUTTON_TYPE.MIDI + "" + deviceId + ":" + midiChannel + ":" + eventId + "" + encoderType;
         }
 
         public string ShortEventId()
         {
             // Device id is left out, so this id matches across devices.
-            return BUTTON_TYPE.MIDI + "" + midiChannel + "" + eventId + "" + encoderType;
+            return BUTTON_TYPE.MIDI + "" + midiChannel + ":" + eventId + "" + encoderType;
         }
 
         public string DisplayString

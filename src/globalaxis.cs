@@ -560,11 +560,11 @@ namespace TormeLia
                         // channel and event on any device map to the same id.
                         if (midiDeviceId>= 0 && Definitions.Instance.MidiChannelPriority)
                         {
-                            return AxisType.ToString() + midiChannel.ToString() + midiEvent.ToString();
+                            return AxisType.ToString() + midiChannel.ToString() + ":" + midiEvent.ToString();
                         }
                         else
                         {
-                            return AxisType.ToString() + midiDeviceId.ToString() + midiChannel.ToString() + midiEvent.ToString();
+                            return AxisType.ToString() + midiDeviceId.ToString() + ":" + midiChannel.ToString() + ":" + midiEvent.ToString();
                         }
 
                     }
