@@ -525,8 +525,7 @@ public class ActiveJoystick
                 if (propName.Contains("Trigger"))
                 {
                     // Trigger bytes run from 0 to 255 and are stretched onto the thumbstick scale:
-                    // 255 * 257 = 65535. The old value read below is not scaled, so a trigger's
-                    // difference is taken between a scaled and an unscaled number.
+                    // 255 * 257 = 65535. The old value read below is scaled the same way.
                     newPropertyValue = newPropertyValue * 257;
                 }
 
@@ -535,6 +534,10 @@ public class ActiveJoystick
                 if (newPropertyValue < -10000 || newPropertyValue > 10000)
                 {
                     int oldPropertyValue = Convert.ToInt32(gamePadState.GetType().GetField(propName).GetValue(gamePadState));
+                    if (propName.Contains("Trigger"))
+                    {
+                        oldPropertyValue = oldPropertyValue * 257;
+                    }
                     if (Math.Abs(newPropertyValue - oldPropertyValue) > 1000)
                     {
                         axisValue = new AxisValue(propName, newPropertyValue);
